@@ -111,7 +111,7 @@ public class MessengerPanelClone : MonoBehaviour
         LoadingControl.instance.loadingScene.SetActive(false);
         if (messControll.typeMess == 1) nextPageMessSended     = (short) getinfo.nextPage;
         if (Drop.value            == 1 && messControll.typeMess == 0) nextPageMessIB = (short) getinfo.nextPage;
-        if (Drop.value            == 2 && messControll.typeMess == 0) nextPageMessIBSystem = (short) getinfo.nextPage;
+        if (Drop.value            == 0 && messControll.typeMess == 0) nextPageMessIBSystem = (short) getinfo.nextPage;
         for (var i = 0; i < getinfo.count; i++)
         {
             var           dateInvent = getinfo.times[i];

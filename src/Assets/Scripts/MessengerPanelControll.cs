@@ -39,6 +39,7 @@ public class MessengerPanelControll : MonoBehaviour
 
     private void Start()
     {
+        StartCoroutine(LoadingControl.instance._start());
         buttonInbox();
         messClone.StartInboxPanel();
     }
@@ -47,7 +48,7 @@ public class MessengerPanelControll : MonoBehaviour
     public void NextPageControll()
     {
         if (typeMess == 0  && Drop.value == 1) NextPageMessIB();
-        if (typeMess == 0  && Drop.value == 2) NextPageMessIBSystem();
+        if (typeMess == 0  && Drop.value == 0) NextPageMessIBSystem();
         if (typeMess == 1) NextPageMessSended();
         if (typeMess == 2) NextPageFriend();
     }

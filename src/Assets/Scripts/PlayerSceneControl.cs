@@ -139,8 +139,9 @@ public class PlayerSceneControl : MonoBehaviour
 				long score = res.readLong ();
 				long minScore = res.readLong ();
 				long maxScore = res.readLong ();
-                createRowElement(game_id, win, lose, draw, score, level, ((float)score / (float)maxScore));
+                if (firstShowAchive) createRowElement(game_id, win, lose, draw, score, level, ((float)score / (float)maxScore));
 			}
+			firstShowAchive = false;
 			bool unlimited = (res.readByte () == 1);
 			fullNameInput.text = (player_fullName.Length == 0)?player_nickName: player_fullName;
             CPlayer.fullName = fullNameInput.text;

@@ -2834,10 +2834,6 @@ public class SlotMachineControllV2 : MonoBehaviour
 
 	public void slotMachineGlory()
 	{
-		for (int i = slotMachineGloryElement.transform.parent.GetChildCount() - 1; i > 0; i--)
-		{
-			UnityEngine.Object.DestroyImmediate(slotMachineGloryElement.transform.parent.GetChild(i).gameObject);
-		}
 		slotMachineGloryPanel[0].GetComponent<Image>().color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
 		slotMachineGloryPanel[0].GetComponentInChildren<Text>().color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
 		slotMachineGloryPanel[1].SetActive(value: true);
@@ -2855,6 +2851,10 @@ public class SlotMachineControllV2 : MonoBehaviour
 		req_glory.addHead();
 		App.ws.send(req_glory.getReq(), delegate(InBoundMessage res)
 		{
+			for (int i = slotMachineGloryElement.transform.parent.GetChildCount() - 1; i > 0; i--)
+			{
+				UnityEngine.Object.DestroyImmediate(slotMachineGloryElement.transform.parent.GetChild(i).gameObject);
+			}
 			int num = res.readByte();
 			for (int i = 0; i < num; i++)
 			{

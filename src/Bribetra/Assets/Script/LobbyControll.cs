@@ -81,18 +81,6 @@ public class LobbyControll : MonoBehaviour
     List<string> exchangeInfoList;
 
     int preCardTypeIndex = 0, preExchangeTopTogId = 0;
-    string[] statusDf =
-    {
-        "Nó đang đến, cái lạnh của mùa đông...",
-        "Vừa đổi thưởng 50k rồi ae...",
-        "Cao thủ Mậu Binh đây, solo đê",
-        "Solo TLMN 10K pm nhé",
-        "Đang rảnh quẩy Xóc đĩa đi ae ơi",
-        "Mình là girl, nhường mình Phỏm nha :v",
-        "Vừa chơi được iQuay được 50k nè. Ahhii",
-        "Đập trúng cái hũ 20k. Hên v~ lúa",
-        "Thắng lớn slot rồi ae ơi =))"
-    };
     //--------SỰ KIỆN-----------
     [Header("===EVENT===")]
     public GameObject eventPanel;
@@ -534,7 +522,7 @@ public class LobbyControll : MonoBehaviour
             int dataSize = res.readByte();
             App.trace("FRIEND NUM = " + dataSize, string.Empty);
             int size = dataSize;
-            while (dataSize > 1)
+            while (dataSize > (size == 10 ? 1 : 0))
             {
                 GameObject rowObj = Instantiate(rowFriendListContent);
                 rowObj.transform.SetParent(friendListContent.transform);
@@ -1286,6 +1274,7 @@ public class LobbyControll : MonoBehaviour
         getDataCashOut.addHead();
         App.ws.send(getDataCashOut.getReq(), res =>
         {
+            showExchange(true);
             if (exchangeInfoList == null)
             {
                 exchangeInfoList = new List<string>();
@@ -1351,7 +1340,6 @@ public class LobbyControll : MonoBehaviour
             }
             string noteT = res.readString(false);
             noteText.text = noteT;
-            showExchange(true);
         }, true);
     }
 

@@ -1,0 +1,40 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class TestWorld
+{
+    public static readonly GameServer server = GameServer.start(0, 7);
+
+    public static void load(string user, string pass)
+    {
+        App.ws?.getWS().Close();
+        EngineHost.Reset();
+        server.reset();
+        SceneViews.registerAll();
+        PlayerPrefs.SetString("server", "ws://127.0.0.1:" + server.port + "/");
+        PlayerPrefs.SetString("user", user);
+        PlayerPrefs.SetString("pass", pass);
+        SceneManager.LoadScene("LoadingScene");
+    }
+
+    public static void login(string user = "an", string pass = "123456")
+    {
+        load(user, pass);
+        Assert.True(runUntil(() => find<LobbyControll>() != null), "lobby not loaded\n" + EngineHost.Dump());
+        EngineHost.RunFor(0.3f);
+    }
+
+    public static bool runUntil(Func<bool> done, float seconds = 5)
+    {
+        return EngineHost.RunUntil(done, seconds);
+    }
+
+    public static T find<T>() where T : Component
+    {
+        return UnityEngine.Object.FindObjectOfType<T>();
+    }
+}
