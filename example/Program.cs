@@ -96,7 +96,7 @@ public static class Program
                 }
                 break;
             case "type":
-                find(arg).GetComponent<InputField>().text = words.Count > 2 ? words[2] : "";
+                find(arg).GetComponent<InputField>().text = string.Join(" ", words.GetRange(2, words.Count - 2));
                 break;
             case "choose":
                 find(arg).GetComponent<Dropdown>().value = int.Parse(words[2]);

@@ -95,7 +95,6 @@ public class LobbyTests
     [Fact]
     public void resumesCurrentTableOrReportsUnknown()
     {
-        CPlayer.erroShowing = false;
         TestWorld.login("phuc", "phuc88");
         Assert.True(TestWorld.runUntil(() => scene == "TLMN"));
         Assert.Equal(50000, CPlayer.tableMaxBet);

@@ -14,6 +14,8 @@ public static class TestWorld
         App.ws?.getWS().Close();
         EngineHost.Reset();
         server.reset();
+        CPlayer.erroShowing = CPlayer.needRetryToLoadPhone = false;
+        CPlayer.changed = null;
         SceneViews.registerAll();
         PlayerPrefs.SetString("server", "ws://127.0.0.1:" + server.port + "/");
         PlayerPrefs.SetString("user", user);

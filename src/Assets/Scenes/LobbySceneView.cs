@@ -1,4 +1,3 @@
-// View of the LobbyScene: the objects, components and field links LobbyControll reads.
 using System;
 using UnityEngine;
 using UnityEngine.UI;

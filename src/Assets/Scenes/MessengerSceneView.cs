@@ -1,4 +1,3 @@
-// View of MessengerScene: the messenger panel, its message/friend list with entry templates and the delete popup.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;

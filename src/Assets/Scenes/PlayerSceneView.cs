@@ -1,4 +1,3 @@
-// View of the "PlayerScene" (the player profile) with the objects and links PlayerSceneControl uses.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

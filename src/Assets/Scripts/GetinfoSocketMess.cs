@@ -1,4 +1,3 @@
-// Messenger requests: message lists, send, delete and friend search, filling the arrays the messenger scene reads.
 using System.Collections.Generic;
 using UnityEngine;
 

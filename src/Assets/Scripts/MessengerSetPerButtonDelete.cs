@@ -1,4 +1,3 @@
-// Delete mode of the message list: a pick toggle per message, and the picked messages' count and ids.
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
