@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -7,7 +8,14 @@ using Xunit;
 
 public static class TestWorld
 {
-    public static readonly GameServer server = GameServer.start(0, 7);
+    public static readonly GameServer server = start();
+
+    // websocket-sharp blocks a pool thread for a while on each closed connection; two cores would starve the answers
+    static GameServer start()
+    {
+        ThreadPool.SetMinThreads(64, 64);
+        return GameServer.start(0, 7);
+    }
 
     public static void load(string user, string pass)
     {

@@ -69,10 +69,12 @@ public static class LoadingSceneView
             rule.rules[i] = new TextAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Assets", "Rules", "rule" + (i + 1) + ".txt")));
         }
         rule.topToggle = new Toggle[2];
+        ToggleGroup topGroup = rule.gameObject.AddComponent<ToggleGroup>();
         for (int i = 0; i < 2; i++)
         {
             int id = i;
             rule.topToggle[i] = ViewKit.toggle("TopToggle" + i, rt, i == 0, on => rule.changeTopToggle(id));
+            rule.topToggle[i].group = topGroup;
         }
         rule.botToggle = new Toggle[6];
         for (int i = 0; i < 6; i++)
