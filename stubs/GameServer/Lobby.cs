@@ -1,7 +1,6 @@
 // Stand-in for the game server's lobby services: friends, charts, cash-out, lucky wheel, sharing and table resume.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 
 public partial class ServerData
 {
@@ -41,16 +40,6 @@ public partial class Player
 
 public partial class GameServer
 {
-    static string money(long v)
-    {
-        return v.ToString("#,0", CultureInfo.InvariantCulture);
-    }
-
-    bool online(Player p)
-    {
-        return sessions.Exists(s => s.player == p);
-    }
-
     partial void registerLobby()
     {
         Func<LobbyData> L = () => data.lobby;
@@ -136,7 +125,7 @@ public partial class GameServer
             {
                 o.writeLong(p.id);
                 o.writeAcii(p.nickName);
-                o.writeByte(online(p) ? 1 : 0);
+                o.writeByte(sessionsOf(p).Count > 0 ? 1 : 0);
                 o.writeShort((int)p.id);
                 o.writeAcii(p.avatar);
                 o.writeLong(p.chip);
@@ -180,7 +169,7 @@ public partial class GameServer
             {
                 o.writeLong(p.id);
                 o.writeAcii(p.nickName);
-                o.writeByte(online(p) ? 1 : 0);
+                o.writeByte(sessionsOf(p).Count > 0 ? 1 : 0);
                 o.writeLong(p.chip);
                 o.writeLong(p.man);
                 o.writeByte(int.TryParse(p.avatar, out int a) ? a : 0);
@@ -226,7 +215,7 @@ public partial class GameServer
         {
             Player p = s.player;
             OutBounMessage o = ok("SOCIAL.COMPLETE_FB_SHARING");
-            o.writeString(p.fbShared ? "Bạn đã nhận thưởng chia sẻ rồi." : "Chia sẻ thành công, bạn được cộng " + money(L().shareReward) + " CHIP.");
+            o.writeString(p.fbShared ? "Bạn đã nhận thưởng chia sẻ rồi." : "Chia sẻ thành công, bạn được cộng " + App.formatMoney(L().shareReward + "") + " CHIP.");
             s.send(o);
             if (!p.fbShared)
             {
@@ -266,9 +255,9 @@ public partial class GameServer
                 return;
             }
             p.chip -= card[1];
-            p.cashOuts.Add(new CashOut { detail = telco[1] + " " + money(value), status = "Đang chờ duyệt", money = money(value) });
+            p.cashOuts.Add(new CashOut { detail = telco[1] + " " + App.formatMoney(value + ""), status = "Đang chờ duyệt", money = App.formatMoney(value + "") });
             OutBounMessage o = ok("CASH_OUT.EXCHANGE_ITEM");
-            o.writeString("Yêu cầu đổi thẻ " + telco[1] + " " + money(value) + " đã được ghi nhận, vui lòng chờ duyệt.");
+            o.writeString("Yêu cầu đổi thẻ " + telco[1] + " " + App.formatMoney(value + "") + " đã được ghi nhận, vui lòng chờ duyệt.");
             s.send(o);
             pushBalance(p);
         });

@@ -1,7 +1,6 @@
 // Stand-in for the game server's slot machine and its chat: bets, prize table, spins, jackpots, history, glory board, chat channels.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Text.Json.Serialization;
 
 public partial class Player
@@ -77,11 +76,6 @@ public partial class GameServer
     int[] slotPrize(int face, int count)
     {
         return data.slot.prizes.Find(p => p[0] == face && p[1] == count);
-    }
-
-    static string slotMoney(long value)
-    {
-        return value.ToString("#,0", CultureInfo.InvariantCulture);
     }
 
     void slotPushPots()
@@ -174,7 +168,7 @@ public partial class GameServer
             int stake = real && free.count == 0 ? bet * lines.Length : 0;
             if (p.chip < stake)
             {
-                s.fail("SLOT_MACHINE.START", "Bạn không đủ " + slotMoney(stake) + " Chip để chơi!");
+                s.fail("SLOT_MACHINE.START", "Bạn không đủ " + App.formatMoney(stake + "") + " Chip để chơi!");
                 return;
             }
             int[] faces = new int[15];
@@ -214,7 +208,7 @@ public partial class GameServer
                 }
                 if (jackpot == 1 || bigWin == 1)
                 {
-                    data.slot.glory.Insert(0, p.nickName + (jackpot == 1 ? " nổ hũ " : " thắng lớn ") + slotMoney(win) + " Chip mức " + slotMoney(bet));
+                    data.slot.glory.Insert(0, p.nickName + (jackpot == 1 ? " nổ hũ " : " thắng lớn ") + App.formatMoney(win + "") + " Chip mức " + App.formatMoney(bet + ""));
                 }
                 data.slot.history.Insert(0, new SlotSpin { player = p.id, id = data.slot.history.Count + 1, bet = bet, stake = stake, win = win, time = DateTime.Now.ToString("dd/MM HH:mm:ss") });
             }
@@ -255,9 +249,9 @@ public partial class GameServer
             {
                 o.writeInt(mine[i].id);
                 o.writeString(mine[i].time);
-                o.writeString(slotMoney(mine[i].bet));
-                o.writeString(slotMoney(mine[i].stake));
-                o.writeString(slotMoney(mine[i].win));
+                o.writeString(App.formatMoney(mine[i].bet + ""));
+                o.writeString(App.formatMoney(mine[i].stake + ""));
+                o.writeString(App.formatMoney(mine[i].win + ""));
             }
             s.send(o);
         });
