@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -25,23 +24,6 @@ public class LobbyTests
     {
         Assert.True(TestWorld.runUntil(() => LC.clientDialog.activeSelf && LC.errorText.text == text), "dialog: " + LC.errorText.text);
         LC.clientDialog.SetActive(false);
-    }
-
-    static string printed(Action act, Func<string, bool> done)
-    {
-        TextWriter was = Console.Out;
-        StringWriter sw = new StringWriter();
-        Console.SetOut(sw);
-        try
-        {
-            act();
-            TestWorld.runUntil(() => done(sw.ToString()));
-        }
-        finally
-        {
-            Console.SetOut(was);
-        }
-        return sw.ToString();
     }
 
     static LobbyControll login()
@@ -155,8 +137,8 @@ public class LobbyTests
         Assert.True(LC.settingPanel.activeSelf);
         L.showEventPanel(true);
         waitErr("Tính năng đang phát triển.");
-        Assert.Contains("OpenURL: https://www.facebook.com/examplegameclub/", printed(L.oPenFanpage, o => o.Contains("OpenURL")));
-        Assert.Contains("OpenURL: https://id.bribetra.vn/phone/active?uid=1001", printed(L.doAuthen, o => o.Contains("OpenURL")));
+        Assert.Contains("OpenURL: https://www.facebook.com/examplegameclub/", TestWorld.printed(L.oPenFanpage, o => o.Contains("OpenURL")));
+        Assert.Contains("OpenURL: https://id.bribetra.vn/phone/active?uid=1001", TestWorld.printed(L.doAuthen, o => o.Contains("OpenURL")));
         L.openPlayerInfo();
         Assert.True(TestWorld.runUntil(() => scene == "PlayerScene"));
         login();
@@ -271,7 +253,7 @@ public class LobbyTests
         l.shareFB();
         waitErr("Bạn đã nhận thưởng chia sẻ rồi.");
         Assert.Equal(505000, player("an").chip);
-        Assert.Contains("FB: sent app invite", printed(l.fbInvite, o => o.Contains("invite")));
+        Assert.Contains("FB: sent app invite", TestWorld.printed(l.fbInvite, o => o.Contains("invite")));
         click("FreeChipPanel/BtnClose");
         Assert.True(TestWorld.runUntil(() => !l.freeChipPanel.activeSelf && l.lobbyPanel.activeSelf));
     }

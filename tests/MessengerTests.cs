@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -43,22 +42,6 @@ public class MessengerTests
         string text = LoadingControl.instance.clientDialog.activeSelf ? LoadingControl.instance.errorText.text : "";
         LoadingControl.instance.clientDialog.SetActive(false);
         return text;
-    }
-
-    static string output(Action act)
-    {
-        TextWriter was = Console.Out;
-        StringWriter sw = new StringWriter();
-        Console.SetOut(sw);
-        try
-        {
-            act();
-        }
-        finally
-        {
-            Console.SetOut(was);
-        }
-        return sw.ToString();
     }
 
     static string[] b(params string[] nicks) => nicks.Select(n => "<b>" + n + "</b>").ToArray();
@@ -115,7 +98,7 @@ public class MessengerTests
         Assert.Equal("Messenger 4", list.GetChild(4).name);
         c.messClone.ClickShowTextValue("Messenger 4");
         Assert.Equal("Chào mừng bạn đến với Bribetra Club!", c.textContent.text);
-        Assert.Contains("Hết Dữ Liệu", output(() => click("BtnNext")));
+        Assert.Contains("Hết Dữ Liệu", TestWorld.printed(() => click("BtnNext")));
         c.Drop.value = 1;
         settle(() => first() == "<b>binh</b>");
         click("BtnNext");
@@ -138,10 +121,10 @@ public class MessengerTests
         Assert.Equal("Nhận quà tại fanpage https://facebook.com/bribetra mỗi ngày", c.textContent.text);
         string time = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(1717300000000).ToLocalTime().ToString("dd/MM/yyyy; HH:mm:ss", CultureInfo.InvariantCulture);
         Assert.Equal(" <" + time + ">", c.timeSend.text);
-        Assert.Contains("OpenURL: https://facebook.com/bribetra", output(() => click("Content")));
+        Assert.Contains("OpenURL: https://facebook.com/bribetra", TestWorld.printed(() => click("Content")));
         list.GetChild(0).GetComponent<Button>().onClick.Invoke();
         Assert.Equal("Bạn được tặng 5000 chip", c.textContent.text);
-        Assert.DoesNotContain("OpenURL", output(() => click("Content")));
+        Assert.DoesNotContain("OpenURL", TestWorld.printed(() => click("Content")));
     }
 
     [Fact]
@@ -193,7 +176,7 @@ public class MessengerTests
         Assert.Equal("Friend 10", list.GetChild(10).name);
         list.GetChild(10).GetComponent<Button>().onClick.Invoke();
         Assert.Equal("bot10", c.nameUser.text);
-        Assert.Contains("Hết Dữ Liệu", output(() => click("BtnNext")));
+        Assert.Contains("Hết Dữ Liệu", TestWorld.printed(() => click("BtnNext")));
     }
 
     [Fact]

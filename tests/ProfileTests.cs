@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -242,13 +241,7 @@ public class ProfileTests
         c.doAuthen();
         Assert.True(LoadingControl.instance.blackPanel.activeSelf);
         Assert.StartsWith("- Xác thực số điện thoại", LoadingControl.instance.confirmText.text);
-        StringWriter output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
-        LoadingControl.instance.btnDoConfirm.onClick.Invoke();
-        bool opened = TestWorld.runUntil(() => output.ToString().Contains("OpenURL: "));
-        Console.SetOut(console);
-        Assert.True(opened);
+        Assert.Contains("OpenURL: ", TestWorld.printed(LoadingControl.instance.btnDoConfirm.onClick.Invoke, o => o.Contains("OpenURL: ")));
         Assert.False(LoadingControl.instance.blackPanel.activeSelf);
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -41,6 +42,26 @@ public static class TestWorld
     public static bool runUntil(Func<bool> done, float seconds = 5)
     {
         return EngineHost.RunUntil(done, seconds);
+    }
+
+    public static string printed(Action act, Func<string, bool> done = null)
+    {
+        TextWriter was = Console.Out;
+        StringWriter sw = new StringWriter();
+        Console.SetOut(sw);
+        try
+        {
+            act();
+            if (done != null)
+            {
+                runUntil(() => done(sw.ToString()));
+            }
+        }
+        finally
+        {
+            Console.SetOut(was);
+        }
+        return sw.ToString();
     }
 
     public static T find<T>() where T : Component
