@@ -86,7 +86,11 @@ public static class Program
                 break;
             case "click":
                 GameObject target = find(arg);
-                if (target.GetComponent<Toggle>() != null)
+                if (!target.GetComponent<Selectable>().interactable)
+                {
+                    Console.WriteLine(arg + " is disabled");
+                }
+                else if (target.GetComponent<Toggle>() != null)
                 {
                     target.GetComponent<Toggle>().isOn = !target.GetComponent<Toggle>().isOn;
                 }

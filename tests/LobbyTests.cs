@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -6,8 +7,8 @@ using Xunit;
 
 public class LobbyTests
 {
-    static LobbyControll L => TestWorld.find<LobbyControll>();
-    static LoadingControl LC => LoadingControl.instance;
+    static LobbyControll lobby => TestWorld.find<LobbyControll>();
+    static LoadingControl loading => LoadingControl.instance;
     static Player player(string nick) => TestWorld.server.findPlayer(nick);
     static string scene => SceneManager.GetActiveScene().name;
 
@@ -22,18 +23,25 @@ public class LobbyTests
 
     static void waitErr(string text)
     {
-        Assert.True(TestWorld.runUntil(() => LC.clientDialog.activeSelf && LC.errorText.text == text), "dialog: " + LC.errorText.text);
-        LC.clientDialog.SetActive(false);
+        Assert.True(TestWorld.runUntil(() => loading.clientDialog.activeSelf && loading.errorText.text == text), "dialog: " + loading.errorText.text);
+        loading.clientDialog.SetActive(false);
     }
 
     static LobbyControll login()
     {
         TestWorld.login();
-        Assert.True(TestWorld.runUntil(() => L.btnList[3].gameObject.activeSelf && L.headline_text.text != ""));
-        return L;
+        Assert.True(TestWorld.runUntil(() => lobby.btnList[3].gameObject.activeSelf && lobby.headline_text.text != ""));
+        return lobby;
+    }
+
+    static void close(string panel)
+    {
+        GameObject.Find("LoadingGameObject/" + panel + "/BtnClose").GetComponent<Button>().onClick.Invoke();
     }
 
     static Text[] texts(Transform list, int child) => list.GetChild(child).GetComponentsInChildren<Text>();
+
+    static string[] nickNames(Transform content) => Array.ConvertAll(content.GetComponentsInChildren<Text>(), t => t.text).Where((text, i) => i % 2 == 0).ToArray();
 
     [Fact]
     public void lobbyStartShowsPlayer()
@@ -42,7 +50,8 @@ public class LobbyTests
         Assert.Equal("Nguyễn Vă...", l.userNameText.text);
         Assert.Equal("500,000", l.chipText.text);
         Assert.Equal("2,000", l.manText.text);
-        Assert.Equal(CPlayer.unread > 0, l.unreadTxt.transform.parent.gameObject.activeSelf);
+        Assert.Equal("10", l.unreadTxt.text);
+        Assert.True(l.unreadTxt.transform.parent.gameObject.activeSelf);
         Assert.Equal("avatar/3.png", l.avatar_img.overrideSprite.name);
         Assert.StartsWith("Chúc mừng binh vừa nổ hũ", l.headline_text.text);
         Assert.False(l.btnList[0].gameObject.activeSelf);
@@ -63,13 +72,13 @@ public class LobbyTests
         Assert.Equal("Thẻ được duyệt trong 24 giờ.", l.noteText.text);
         click("ExchangeScene/CardPanel/CardTypes/TogType1");
         list.GetChild(3).GetComponent<Button>().onClick.Invoke();
-        Assert.Equal("Bạn có chắc chắn muốn đổi thẻ cào Mobifone 50,000 bằng 60,000 CHIP không?", LC.confirmText.text);
-        LC.btnDoConfirm.onClick.Invoke();
+        Assert.Equal("Bạn có chắc chắn muốn đổi thẻ cào Mobifone 50,000 bằng 60,000 CHIP không?", loading.confirmText.text);
+        loading.btnDoConfirm.onClick.Invoke();
         waitErr("Yêu cầu đổi thẻ Mobifone 50,000 đã được ghi nhận, vui lòng chờ duyệt.");
         Assert.True(TestWorld.runUntil(() => l.chipText.text == "440,000"));
         Assert.Equal("Đang chờ duyệt", player("an").cashOuts[2].status);
         list.GetChild(6).GetComponent<Button>().onClick.Invoke();
-        LC.btnDoConfirm.onClick.Invoke();
+        loading.btnDoConfirm.onClick.Invoke();
         waitErr("Bạn không đủ CHIP để đổi thẻ này.");
         Assert.Equal(440000, player("an").chip);
     }
@@ -83,11 +92,11 @@ public class LobbyTests
         Assert.Equal("-2", CPlayer.betAmtOfTableToGo);
         Assert.Equal("TLMN", CPlayer.gameNameFull);
         TestWorld.login("binh", "654321");
-        Assert.True(TestWorld.runUntil(() => L.btnList[0].gameObject.activeSelf));
+        Assert.True(TestWorld.runUntil(() => lobby.btnList[0].gameObject.activeSelf));
         CPlayer.currPath = "zone.0.99";
-        L.checkCurrPath();
+        lobby.checkCurrPath();
         waitErr("Bàn chơi không tồn tại.");
-        Assert.True(L.checkCurrNotiObj.activeSelf);
+        Assert.True(lobby.checkCurrNotiObj.activeSelf);
         Assert.Equal("LobbyScene", scene);
     }
 
@@ -96,18 +105,22 @@ public class LobbyTests
     {
         TestWorld.load("an", "123456");
         TestWorld.server.data.lobby.reviewVersion = Application.version;
-        Assert.True(TestWorld.runUntil(() => L != null && CPlayer.hidePayment));
-        Assert.False(L.btnList[1].gameObject.activeSelf || L.btnList[2].gameObject.activeSelf || L.btnList[3].gameObject.activeSelf);
+        Assert.True(TestWorld.runUntil(() => lobby != null && CPlayer.hidePayment));
+        Assert.False(lobby.btnList[1].gameObject.activeSelf || lobby.btnList[2].gameObject.activeSelf || lobby.btnList[3].gameObject.activeSelf);
     }
 
     [Fact]
     public void enterZonesAndMiniGames()
     {
         login();
-        L.showIQuay();
-        L.showDapTrung();
-        L.showTaiXiu();
-        Assert.True(LC.iQuayPanel.activeSelf && LC.dapTrungPanel.activeSelf && LC.taiXiuPanel.activeSelf);
+        click("LobbyPanel/BtnIQuay");
+        click("LobbyPanel/BtnDapTrung");
+        click("LobbyPanel/BtnTaiXiu");
+        Assert.True(loading.iQuayPanel.activeSelf && loading.dapTrungPanel.activeSelf && loading.taiXiuPanel.activeSelf);
+        close("IQuayPanel");
+        close("DapTrungPanel");
+        close("TaiXiuPanel");
+        Assert.False(loading.iQuayPanel.activeSelf || loading.dapTrungPanel.activeSelf || loading.taiXiuPanel.activeSelf);
         click("LobbyPanel/Games/xocdia");
         Assert.True(TestWorld.runUntil(() => scene == "TableList"));
         Assert.Equal("xocdia", CPlayer.gameName);
@@ -130,19 +143,18 @@ public class LobbyTests
     public void otherScenesAndPanels()
     {
         login();
-        L.showRechargeScene(true);
-        Assert.True(LC.rechargePanel.activeSelf);
-        Assert.Equal("lobby", LC.openFrom);
-        L.openSettingPanel();
-        Assert.True(LC.settingPanel.activeSelf);
-        L.showEventPanel(true);
+        click("LobbyPanel/BtnRecharge");
+        Assert.True(loading.rechargePanel.activeSelf);
+        Assert.Equal("lobby", loading.openFrom);
+        click("LobbyPanel/BtnSetting");
+        Assert.True(loading.settingPanel.activeSelf);
+        click("LobbyPanel/BtnEvent");
         waitErr("Tính năng đang phát triển.");
-        Assert.Contains("OpenURL: https://www.facebook.com/examplegameclub/", TestWorld.printed(L.oPenFanpage, o => o.Contains("OpenURL")));
-        Assert.Contains("OpenURL: https://id.bribetra.vn/phone/active?uid=1001", TestWorld.printed(L.doAuthen, o => o.Contains("OpenURL")));
-        L.openPlayerInfo();
+        Assert.Contains("OpenURL: https://www.facebook.com/examplegameclub/", TestWorld.printed(() => click("LobbyPanel/BtnFanpage"), o => o.Contains("OpenURL")));
+        click("LobbyPanel/Avatar");
         Assert.True(TestWorld.runUntil(() => scene == "PlayerScene"));
         login();
-        L.openMessenger();
+        click("LobbyPanel/BtnMessenger");
         Assert.True(TestWorld.runUntil(() => scene == "MessengerScene"));
     }
 
@@ -151,34 +163,36 @@ public class LobbyTests
     {
         LobbyControll l = login();
         Transform content = l.friendListContent.transform;
+        Assert.False(l.friendPanel.activeInHierarchy || l.botBtnPanel.activeInHierarchy || l.friendTopToggle.gameObject.activeInHierarchy);
         click("LobbyPanel/BtnFriends");
         Assert.True(TestWorld.runUntil(() => l.friendListPanel.activeSelf && !l.lobbyPanel.activeSelf && content.childCount == 1));
         Assert.Equal("binh", texts(content, 0)[0].text);
         Assert.Equal(3, content.GetChild(0).childCount);
-        click("FriendList/BotBtnPanel/Tabs/TogAdd");
+        click("FriendList/FriendListPanel/BotBtnPanel/Tabs/TogAdd");
         Assert.True(TestWorld.runUntil(() => content.childCount == 3 && l.pageText.text == "Trang 1"));
-        Assert.Equal(9, texts(content, 0).Length + texts(content, 1).Length + texts(content, 2).Length >> 1);
-        click("FriendList/FriendPanel/BtnNext");
+        Assert.Equal(new[] { "binh", "cuong", "dung", "em", "giang", "hoa", "khanh", "lan", "minh" }, nickNames(content));
+        click("FriendList/FriendListPanel/FriendPanel/BtnNext");
         Assert.True(TestWorld.runUntil(() => l.pageText.text == "Trang 2" && content.childCount == 1));
-        Assert.Equal("phuc", texts(content, 0)[0].text);
+        Assert.Equal(new[] { "nam", "phuc" }, nickNames(content));
         Assert.Equal(3, content.GetChild(0).childCount);
-        click("FriendList/FriendPanel/BtnPrev");
+        click("FriendList/FriendListPanel/FriendPanel/BtnPrev");
         Assert.True(TestWorld.runUntil(() => l.pageText.text == "Trang 1" && content.childCount == 3));
-        click("FriendList/FriendPanel/BtnLast");
+        click("FriendList/FriendListPanel/FriendPanel/BtnLast");
         Assert.True(TestWorld.runUntil(() => l.pageText.text == "Trang cuối" && content.childCount == 1));
-        click("FriendList/FriendPanel/BtnFirst");
+        click("FriendList/FriendListPanel/FriendPanel/BtnFirst");
         Assert.True(TestWorld.runUntil(() => l.pageText.text == "Trang 1" && content.childCount == 3));
         l.searchInput.text = "BI";
-        click("FriendList/FriendPanel/BtnSearch");
+        click("FriendList/FriendListPanel/FriendPanel/BtnSearch");
         Assert.True(TestWorld.runUntil(() => content.childCount == 1 && texts(content, 0)[0].text == "binh"));
-        click("FriendList/BotBtnPanel/Tabs/TogInvite");
+        click("FriendList/FriendListPanel/BotBtnPanel/Tabs/TogInvite");
         Assert.True(TestWorld.runUntil(() => content.childCount == 1 && texts(content, 0)[0].text == "dung"));
-        click("FriendList/TopToggles/TogGroup");
+        click("FriendList/FriendListPanel/TopToggles/TogGroup");
         Assert.True(l.groupPanel.activeSelf && !l.friendPanel.activeSelf && !l.botBtnPanel.activeSelf);
-        click("FriendList/TopToggles/TogFriend");
+        click("FriendList/FriendListPanel/TopToggles/TogFriend");
         Assert.True(l.friendPanel.activeSelf && l.botBtnPanel.activeSelf);
         click("FriendList/FriendListPanel/BtnClose");
         Assert.True(TestWorld.runUntil(() => !l.friendListPanel.activeSelf && l.lobbyPanel.activeSelf));
+        Assert.False(l.friendPanel.activeInHierarchy || l.botBtnPanel.activeInHierarchy);
     }
 
     static Button[] firstFriendButtons(LobbyControll l) => l.friendListContent.transform.GetChild(0).GetChild(0).GetComponentsInChildren<Button>();
@@ -188,28 +202,28 @@ public class LobbyTests
     {
         LobbyControll l = login();
         Transform content = l.friendListContent.transform;
-        l.openFriendList();
-        Assert.True(TestWorld.runUntil(() => content.childCount == 1));
+        click("LobbyPanel/BtnFriends");
+        Assert.True(TestWorld.runUntil(() => content.childCount == 1 && texts(content, 0)[0].text == "binh"));
         firstFriendButtons(l)[2].onClick.Invoke();
-        Assert.True(LC.reportPanel.activeSelf);
-        Assert.Equal("binh", LC.reportPanel_textList[0].text);
+        Assert.True(loading.reportPanel.activeSelf);
+        Assert.Equal("binh", loading.reportPanel_textList[0].text);
         firstFriendButtons(l)[1].onClick.Invoke();
-        Assert.True(TestWorld.runUntil(() => LC.friendInfoPanel.activeSelf));
+        Assert.True(TestWorld.runUntil(() => loading.friendInfoPanel.activeSelf));
         Assert.Equal(1002, CPlayer.friendId);
         l.searchInput.text = "cuong";
         l.searchUser();
-        click("FriendList/BotBtnPanel/Tabs/TogAdd");
+        click("FriendList/FriendListPanel/BotBtnPanel/Tabs/TogAdd");
         Assert.True(TestWorld.runUntil(() => content.childCount == 1 && texts(content, 0)[0].text == "cuong"));
         firstFriendButtons(l)[1].onClick.Invoke();
         Assert.True(TestWorld.runUntil(() => player("cuong").invites.Contains(1001)));
         player("an").invites.Add(1005);
-        click("FriendList/BotBtnPanel/Tabs/TogInvite");
+        click("FriendList/FriendListPanel/BotBtnPanel/Tabs/TogInvite");
         Assert.True(TestWorld.runUntil(() => content.childCount == 1 && texts(content, 0)[0].text == "dung"));
         firstFriendButtons(l)[1].onClick.Invoke();
         Assert.True(TestWorld.runUntil(() => player("dung").friends.Contains(1001) && content.childCount == 1 && texts(content, 0)[0].text == "em"));
         Assert.Contains(1004L, player("an").friends);
         firstFriendButtons(l)[2].onClick.Invoke();
-        Assert.Equal("Xóa id = em", LC.errorText.text);
+        Assert.Equal("Xóa id = em", loading.errorText.text);
         Assert.True(TestWorld.runUntil(() => player("an").invites.Count == 0 && content.childCount == 0));
     }
 
@@ -245,6 +259,7 @@ public class LobbyTests
         click("LobbyPanel/BtnFreeChip");
         Assert.True(TestWorld.runUntil(() => l.freeChipPanel.activeSelf && !l.lobbyPanel.activeSelf));
         Assert.True(l.authenPanel.activeSelf);
+        Assert.Contains("OpenURL: https://id.bribetra.vn/phone/active?uid=1001", TestWorld.printed(() => click("FreeChipPanel/AuthenPanel/BtnAuthen"), o => o.Contains("OpenURL")));
         l._showFreeChip();
         waitErr("Tính năng đang được phát triển.");
         click("FreeChipPanel/BtnShare");
@@ -253,7 +268,8 @@ public class LobbyTests
         l.shareFB();
         waitErr("Bạn đã nhận thưởng chia sẻ rồi.");
         Assert.Equal(505000, player("an").chip);
-        Assert.Contains("FB: sent app invite", TestWorld.printed(l.fbInvite, o => o.Contains("invite")));
+        Assert.Contains("FB: sent app invite", TestWorld.printed(() => click("FreeChipPanel/BtnInvite"), o => o.Contains("invite")));
+        Assert.False(loading.loadingScene.activeSelf);
         click("FreeChipPanel/BtnClose");
         Assert.True(TestWorld.runUntil(() => !l.freeChipPanel.activeSelf && l.lobbyPanel.activeSelf));
     }
@@ -287,7 +303,9 @@ public class LobbyTests
         Assert.True(TestWorld.runUntil(() => !l.exchangeScene.activeSelf && l.lobbyPanel.activeSelf));
         CPlayer.shouldShowRefine = "1";
         l._showExChange();
-        Assert.True(LC.refinePanel.activeSelf);
+        Assert.True(loading.refinePanel.activeSelf);
+        close("RefinePanel");
+        Assert.False(loading.refinePanel.activeSelf);
     }
 
     [Fact]

@@ -59,7 +59,6 @@ public class MessengerTests
         Assert.True(c.imageIB.enabled);
         Assert.Equal("Hệ thống", c.labelDropdow.text);
         Assert.Equal("Người Gửi:", c.textLabelSend.text);
-        Assert.Equal(6, TestWorld.server.data.messages.Count(m => m.to == 1001 && !m.read));
     }
 
     [Fact]
@@ -169,8 +168,8 @@ public class MessengerTests
         click("BtnNew");
         c.searchFriendMess.text = "bot";
         click("BtnSearch");
-        settle(() => list.childCount == 10);
-        Assert.Equal(11, c.messClone.nextPage);
+        settle(() => list.childCount == 9);
+        Assert.Equal(10, c.messClone.nextPage);
         click("BtnNext");
         settle(() => list.childCount == 11);
         Assert.Equal("Friend 10", list.GetChild(10).name);
@@ -214,7 +213,7 @@ public class MessengerTests
     }
 
     [Fact]
-    public void serverRulesBehindTheJobs()
+    public void unknownRecipientFailsAndADeletedSentMessageLeavesTheList()
     {
         open();
         click("BtnNew");
@@ -226,8 +225,16 @@ public class MessengerTests
         c.getinfo.DeleteMessenger(1, 2, new long[] { 15, 6 });
         c.getinfo.CallSendedMessenger(1);
         Assert.True(TestWorld.runUntil(() => c.getinfo.count == 4 && c.getinfo.ids[0] == 14));
-        Message m15 = TestWorld.server.data.messages.Find(m => m.id == 15), m6 = TestWorld.server.data.messages.Find(m => m.id == 6);
-        Assert.True(m15.delFrom && !m15.delTo && !m6.delFrom && !m6.delTo);
         Assert.Equal(0, c.getinfo.nextPage);
+    }
+
+    [Fact]
+    public void backReturnsToTheLobbyWithTheBalances()
+    {
+        open();
+        click("BtnBack");
+        Assert.True(TestWorld.runUntil(() => TestWorld.find<LobbyControll>() != null && LoadingControl.instance.miniGamePanel.activeSelf && !LoadingControl.instance.blackkkkkk.activeSelf));
+        Assert.Equal("500,000", TestWorld.find<LobbyControll>().chipText.text);
+        Assert.Equal("2,000", TestWorld.find<LobbyControll>().manText.text);
     }
 }

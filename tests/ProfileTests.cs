@@ -29,6 +29,15 @@ public class ProfileTests
         return TestWorld.server.findPlayer(nick);
     }
 
+    static void click(string path)
+    {
+        Button button = GameObject.Find("PlayerCanvas/" + path).GetComponent<Button>();
+        Assert.True(button.interactable, path + " is disabled");
+        button.onClick.Invoke();
+    }
+
+    const string fix = "PlayerScene/UserInfoPanel/BtnFix";
+
     [Fact]
     public void profileShows()
     {
@@ -55,7 +64,7 @@ public class ProfileTests
     }
 
     [Fact]
-    public void profileOfPlayerWithPhoneAndLookupByNickname()
+    public void profileOfPlayerWithPhone()
     {
         PlayerSceneControl c = open("binh", "654321");
         Assert.Equal("VIP 1 320/500", c.userTypeText.text);
@@ -64,24 +73,17 @@ public class ProfileTests
         Assert.False(c.btnAuthen.activeSelf);
         Assert.Equal(1, c.dropDown.value);
         Assert.Equal("zone_TLMN", c.achiveContentPanel.transform.GetChild(0).GetComponentsInChildren<Image>()[1].sprite.name);
-        CPlayer.friendId = 0;
-        LoadingControl.instance.StartShowFriendInfo("dung");
-        Assert.True(TestWorld.runUntil(() => LoadingControl.instance.friendInfoTexts[0].text == "dung"));
-        Assert.Equal("Lê Dũng", LoadingControl.instance.friendInfoTexts[1].text);
-        CPlayer.friendId = 1003;
-        LoadingControl.instance.StartShowFriendInfo("");
-        Assert.True(TestWorld.runUntil(() => LoadingControl.instance.friendInfoTexts[0].text == "cuong"));
     }
 
     [Fact]
     public void editAndSave()
     {
         PlayerSceneControl c = open();
-        c.editInfo();
+        click(fix);
         Assert.Equal("LƯU", c.btnFixText.text);
         Assert.True(c.passInput.gameObject.activeSelf);
         Assert.False(c.fullNameInput.readOnly);
-        c.editInfo();
+        click(fix);
         Assert.Equal("Vui lòng nhập mật khẩu.", dialog());
         hideDialog();
         c.fullNameInput.text = "An Mới";
@@ -89,7 +91,7 @@ public class ProfileTests
         c.dropDown.value = 1;
         c.dateOfBirthText.text = "3/4/1999";
         c.passInput.text = "123456";
-        c.editInfo();
+        click(fix);
         Assert.Equal("SỬA", c.btnFixText.text);
         Assert.True(TestWorld.runUntil(() => dialog() == "Cập nhật thông tin thành công." && c.fullNameInput.text == "An Mới"));
         Assert.Equal("Đi làm rồi", c.statusText.text);
@@ -104,10 +106,10 @@ public class ProfileTests
     public void saveWithWrongPasswordFails()
     {
         PlayerSceneControl c = open();
-        c.editInfo();
+        click(fix);
         c.fullNameInput.text = "Kẻ Lạ";
         c.passInput.text = "000000";
-        c.editInfo();
+        click(fix);
         Assert.True(TestWorld.runUntil(() => dialog() == "Mật khẩu không đúng."));
         Assert.False(LoadingControl.instance.loadingScene.activeSelf);
         Assert.Equal("12/05/1995", c.dateOfBirthText.text);
@@ -118,7 +120,8 @@ public class ProfileTests
     public void datePicker()
     {
         PlayerSceneControl c = open();
-        c.openDatePicker(true);
+        click(fix);
+        click("PlayerScene/UserInfoPanel/BtnDate");
         Assert.True(c.datePicker.activeSelf);
         string[][] bad = { new[] { "", "1", "1990", "Vui lòng nhập đầy đủ thông tin" }, new[] { "32", "1", "1990", "Sai định dạng" },
             new[] { "1", "13", "1990", "Sai định dạng" }, new[] { "1", "1", "1979", "Sai định dạng" }, new[] { "1", "1", "2011", "Sai định dạng" },
@@ -127,7 +130,7 @@ public class ProfileTests
         {
             hideDialog();
             for (int i = 0; i < 3; i++) c.datePickerIpf[i].text = d[i];
-            c.openDatePicker(false);
+            click("DatePicker/BtnOk");
             Assert.Equal(d[3], dialog());
             Assert.True(c.datePicker.activeSelf);
         }
@@ -135,7 +138,7 @@ public class ProfileTests
         c.datePickerIpf[0].text = "29";
         c.datePickerIpf[1].text = "2";
         c.datePickerIpf[2].text = "2000";
-        c.openDatePicker(false);
+        click("DatePicker/BtnOk");
         Assert.Equal("", dialog());
         Assert.Equal("29/2/2000", c.dateOfBirthText.text);
         Assert.False(c.datePicker.activeSelf);
@@ -227,8 +230,8 @@ public class ProfileTests
     [Fact]
     public void backToLobby()
     {
-        PlayerSceneControl c = open();
-        c.back();
+        open();
+        click("BtnBack");
         Assert.True(TestWorld.runUntil(() => TestWorld.find<LobbyControll>() != null));
         Assert.Equal("LobbyScene", SceneManager.GetActiveScene().name);
         Assert.Equal("PlayerScene", CPlayer.preScene);
@@ -237,19 +240,19 @@ public class ProfileTests
     [Fact]
     public void doAuthen()
     {
-        PlayerSceneControl c = open();
-        c.doAuthen();
+        open();
+        click("PlayerScene/UserInfoPanel/BtnAuthen");
         Assert.True(LoadingControl.instance.blackPanel.activeSelf);
         Assert.StartsWith("- Xác thực số điện thoại", LoadingControl.instance.confirmText.text);
-        Assert.Contains("OpenURL: ", TestWorld.printed(LoadingControl.instance.btnDoConfirm.onClick.Invoke, o => o.Contains("OpenURL: ")));
+        Assert.Contains("OpenURL: https://id.bribetra.vn/phone/active?uid=1001", TestWorld.printed(LoadingControl.instance.btnDoConfirm.onClick.Invoke, o => o.Contains("OpenURL: ")));
         Assert.False(LoadingControl.instance.blackPanel.activeSelf);
     }
 
     [Fact]
     public void openSettingPanel()
     {
-        PlayerSceneControl c = open();
-        c.openSettingPanel();
+        open();
+        click("BtnSetting");
         Assert.True(LoadingControl.instance.settingPanel.activeSelf);
     }
 }

@@ -140,6 +140,8 @@ public class SlotMachineTests
         Assert.True(TestWorld.runUntil(() => obj("JackpotPopup") != null, 8));
         Assert.Equal("500,040", text("JackpotPopup/Amount"));
         Assert.True(TestWorld.runUntil(() => text("FreeSpin") == "0" && text("Jackpot") == "500,000" && CPlayer.chipBalance == 1000240));
+        click("JackpotPopup/BtnClose");
+        Assert.Null(obj("JackpotPopup"));
         Assert.Equal(new[] { "an nổ hũ 500,040 Chip mức 100", "an thắng lớn 2,200 Chip mức 100" }, slot.glory.GetRange(0, 2));
         Assert.Equal(0, slot.history[0].stake);
         Assert.Equal(2000, slot.history[1].stake);

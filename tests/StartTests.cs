@@ -1,10 +1,16 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 public class StartTests
 {
+    static void click(string path)
+    {
+        GameObject.Find(path).GetComponent<Button>().onClick.Invoke();
+    }
+
     [Fact]
     public void loginWithTheRightPasswordOpensTheLobby()
     {
@@ -24,6 +30,7 @@ public class StartTests
         TestWorld.load("an", "654321");
         Assert.True(TestWorld.runUntil(() => LoadingControl.instance != null && LoadingControl.instance.clientDialog.activeSelf));
         Assert.Equal("Tên đăng nhập hoặc mật khẩu không đúng.", LoadingControl.instance.errorText.text);
+        Assert.True(CPlayer.erroShowing);
         Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
     }
 
@@ -48,12 +55,12 @@ public class StartTests
     {
         TestWorld.login();
         MorePanel more = LoadingControl.instance.GetComponentInChildren<MorePanel>(true);
-        more.openPanel();
+        click("LoadingGameObject/MiniGamePanel/BtnMore");
         Assert.False(LoadingControl.instance.miniGamePanel.activeSelf);
         RulePanelControll rules = more.GetComponentInChildren<RulePanelControll>();
         Assert.Equal(rules.rules[6].text + "Hotline: 1900 6868", rules.mainTxts[0].text);
         Assert.StartsWith("TIẾN LÊN MIỀN NAM", rules.rulesTxt.text);
-        more.closePanel();
+        click("LoadingGameObject/MorePanel/RulePanel/BtnClose");
         Assert.True(LoadingControl.instance.miniGamePanel.activeSelf);
         Assert.False(more.gameObject.activeSelf);
     }
@@ -63,7 +70,7 @@ public class StartTests
     {
         TestWorld.login();
         MorePanel more = LoadingControl.instance.GetComponentInChildren<MorePanel>(true);
-        more.openPanel();
+        click("LoadingGameObject/MiniGamePanel/BtnMore");
         RulePanelControll rules = more.GetComponentInChildren<RulePanelControll>();
         rules.botToggle[3].isOn = true;
         Assert.Equal(rules.rules[3].text, rules.rulesTxt.text);
@@ -71,7 +78,8 @@ public class StartTests
         rules.topToggle[1].isOn = true;
         Assert.True(rules.mainPanel[1].activeSelf);
         Assert.False(rules.mainPanel[0].activeSelf);
-        rules.Close();
+        click("LoadingGameObject/MorePanel/BtnClose");
+        Assert.False(more.gameObject.activeSelf);
         Assert.True(rules.mainPanel[0].activeSelf);
         Assert.False(rules.mainPanel[1].activeSelf);
         Assert.Equal(rules.rules[0].text, rules.rulesTxt.text);
@@ -81,16 +89,15 @@ public class StartTests
     public void sliderTogglesKeepSoundAndInvitationSettings()
     {
         TestWorld.login();
-        LoadingControl.instance.openSettingPanel();
-        SldierToggleControl[] toggles = LoadingControl.instance.settingPanel.GetComponentsInChildren<SldierToggleControl>();
+        click("LobbyCanvas/LobbyPanel/BtnSetting");
         Assert.True(LoadingControl.instance.bgSound.isPlaying);
-        toggles[0].switchTog(true);
+        click("LoadingGameObject/SettingPanel/SliderToggleSound");
         Assert.Equal(1, PlayerPrefs.GetInt("mute"));
         Assert.False(LoadingControl.instance.bgSound.isPlaying);
-        toggles[0].switchTog(true);
+        click("LoadingGameObject/SettingPanel/SliderToggleSound");
         Assert.Equal(0, PlayerPrefs.GetInt("mute"));
         Assert.True(LoadingControl.instance.bgSound.isPlaying);
-        toggles[1].switchTog(false);
+        click("LoadingGameObject/SettingPanel/SliderToggleInvite");
         Assert.Equal(1, PlayerPrefs.GetInt("invite"));
         Assert.True(LoadingControl.instance.bandInvitation);
     }

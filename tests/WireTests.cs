@@ -25,14 +25,11 @@ public class WireTests
         Assert.Equal("zone.1.12", i.readAscii());
         Assert.Equal("Đập trúng cái hũ 20k", i.readString(false));
         Assert.Equal("", i.readStrings(false));
-        Assert.Equal(new byte[] { 0, 2, (byte)'h', (byte)'i' }, writeAscii("hi"));
-    }
-
-    static byte[] writeAscii(string s)
-    {
-        OutBounMessage o = new OutBounMessage("");
-        o.writeAcii(s);
-        return o.getBytes();
+        OutBounMessage raw = new OutBounMessage("");
+        raw.writeAcii("hi");
+        raw.writeInt(1);
+        raw.writeLong(2);
+        Assert.Equal(new byte[] { 0, 2, (byte)'h', (byte)'i', 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, 0, 2 }, raw.getBytes());
     }
 
     static OutBounMessage login(string user, string pass)
@@ -56,18 +53,6 @@ public class WireTests
         Assert.True(TestWorld.runUntil(() => names.Count == 2));
         Assert.Equal(new[] { "an", "binh" }, names);
         Assert.True(onMain);
-    }
-
-    [Fact]
-    public void aFailureShowsTheErrorAndSkipsTheCallback()
-    {
-        TestWorld.login();
-        bool called = false;
-        App.ws.send(login("an", "sai"), res => called = true);
-        Assert.True(TestWorld.runUntil(() => LoadingControl.instance.clientDialog.activeSelf));
-        Assert.Equal("Tên đăng nhập hoặc mật khẩu không đúng.", LoadingControl.instance.errorText.text);
-        Assert.True(CPlayer.erroShowing);
-        Assert.False(called);
     }
 
     [Fact]

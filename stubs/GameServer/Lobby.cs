@@ -42,31 +42,31 @@ public partial class GameServer
 {
     partial void registerLobby()
     {
-        Func<LobbyData> L = () => data.lobby;
+        Func<LobbyData> lobby = () => data.lobby;
         on("UTIL.STORE_REVIEW_BYPASS_EX", (s, req) =>
         {
             req.readAscii();
             string version = req.readAscii();
             OutBounMessage o = ok("UTIL.STORE_REVIEW_BYPASS_EX");
-            o.writeByte(version == L().reviewVersion ? 1 : 0);
+            o.writeByte(version == lobby().reviewVersion ? 1 : 0);
             s.send(o);
         });
         on("BAIDEP.SHOW", (s, req) =>
         {
             OutBounMessage o = ok("BAIDEP.SHOW");
-            o.writeInt(L().baidep);
+            o.writeInt(lobby().baidep);
             s.send(o);
         });
         on("UTIL.GET_HEADLINES", (s, req) =>
         {
             OutBounMessage o = ok("UTIL.GET_HEADLINES");
-            o.writeByte(L().headlines.Count);
-            L().headlines.ForEach(o.writeString);
+            o.writeByte(lobby().headlines.Count);
+            lobby().headlines.ForEach(o.writeString);
             s.send(o);
         });
         on("GET_TABLE_DATA", (s, req) =>
         {
-            Table t = L().tables.Find(x => x.path == req.readAscii());
+            Table t = lobby().tables.Find(x => x.path == req.readAscii());
             if (t == null)
             {
                 s.fail("GET_TABLE_DATA", "Bàn chơi không tồn tại.");
@@ -98,7 +98,7 @@ public partial class GameServer
         on("ENTER_PLACE", (s, req) =>
         {
             string path = req.readAscii();
-            if (!L().tables.Exists(x => x.path == path))
+            if (!lobby().tables.Exists(x => x.path == path))
             {
                 s.fail("ENTER_PLACE", "Bàn chơi không tồn tại.");
                 return;
@@ -114,11 +114,10 @@ public partial class GameServer
             Player me = s.player;
             List<Player> all = box == 1 ? me.friends.ConvertAll(findPlayer) : box == 2 ? me.invites.ConvertAll(findPlayer)
                 : data.players.FindAll(p => p != me && p.nickName.ToLower().Contains(key));
-            if (start < 1)
-            {
-                start = Math.Max(0, all.Count - 1) / 10 * 10 + 1;
-            }
-            List<Player> page = all.GetRange(Math.Min(start - 1, all.Count), Math.Max(0, Math.Min(10, all.Count - start + 1)));
+            // the client shows nine a page and reads a tenth only to drop it; start -1 is the last page
+            int number = start < 1 ? Math.Max(0, all.Count - 1) / 9 + 1 : (start - 1) / 10 + 1;
+            int first = Math.Min(9 * (number - 1), all.Count);
+            List<Player> page = all.GetRange(first, Math.Min(10, all.Count - first));
             OutBounMessage o = ok("FRIEND.LIST");
             o.writeByte(page.Count);
             foreach (Player p in page)
@@ -132,8 +131,8 @@ public partial class GameServer
                 o.writeLong(p.man);
                 o.writeByte(p.phone != "" ? 1 : 0);
             }
-            o.writeShort(start > 10 ? start - 10 : 0);
-            o.writeShort(start + 10 <= all.Count ? start + 10 : 0);
+            o.writeShort(number > 1 ? 10 * (number - 2) + 1 : 0);
+            o.writeShort(all.Count > 9 * number ? 10 * number + 1 : 0);
             s.send(o);
         });
         on("FRIEND.CREATE", (s, req) =>
@@ -199,47 +198,47 @@ public partial class GameServer
         on("PHONE.ACTIVE", (s, req) =>
         {
             OutBounMessage o = ok("PHONE.ACTIVE");
-            o.writeString(L().phoneLink + s.player.id);
+            o.writeString(lobby().phoneLink + s.player.id);
             s.send(o);
         });
         on("SOCIAL.VALIDATE_FB_SHARING", (s, req) =>
         {
             OutBounMessage o = ok("SOCIAL.VALIDATE_FB_SHARING");
-            o.writeString(L().shareLink + "?ref=" + req.readAscii() + "&uid=" + s.player.id);
-            o.writeString(L().shareTitle);
-            o.writeString(L().sharePhoto);
-            o.writeString(L().shareDes);
+            o.writeString(lobby().shareLink + "?ref=" + req.readAscii() + "&uid=" + s.player.id);
+            o.writeString(lobby().shareTitle);
+            o.writeString(lobby().sharePhoto);
+            o.writeString(lobby().shareDes);
             s.send(o);
         });
         on("SOCIAL.COMPLETE_FB_SHARING", (s, req) =>
         {
             Player p = s.player;
             OutBounMessage o = ok("SOCIAL.COMPLETE_FB_SHARING");
-            o.writeString(p.fbShared ? "Bạn đã nhận thưởng chia sẻ rồi." : "Chia sẻ thành công, bạn được cộng " + App.formatMoney(L().shareReward + "") + " CHIP.");
+            o.writeString(p.fbShared ? "Bạn đã nhận thưởng chia sẻ rồi." : "Chia sẻ thành công, bạn được cộng " + App.formatMoney(lobby().shareReward + "") + " CHIP.");
             s.send(o);
             if (!p.fbShared)
             {
                 p.fbShared = true;
-                p.chip += L().shareReward;
+                p.chip += lobby().shareReward;
                 pushBalance(p);
             }
         });
         on("CASH_OUT.GET_DATA", (s, req) =>
         {
             OutBounMessage o = ok("CASH_OUT.GET_DATA");
-            o.writeByte(L().telcos.Count);
-            foreach (string[] t in L().telcos)
+            o.writeByte(lobby().telcos.Count);
+            foreach (string[] t in lobby().telcos)
             {
                 o.writeAcii(t[0]);
                 o.writeString(t[1]);
             }
-            o.writeByte(L().cards.Count);
-            foreach (int[] c in L().cards)
+            o.writeByte(lobby().cards.Count);
+            foreach (int[] c in lobby().cards)
             {
                 o.writeInt(c[0]);
                 o.writeInt(c[1]);
             }
-            o.writeString(L().cashOutNote);
+            o.writeString(lobby().cashOutNote);
             s.send(o);
         });
         on("CASH_OUT.EXCHANGE_ITEM", (s, req) =>
@@ -247,8 +246,8 @@ public partial class GameServer
             Player p = s.player;
             string code = req.readAscii();
             int value = req.readInt();
-            string[] telco = L().telcos.Find(t => t[0] == code);
-            int[] card = L().cards.Find(c => c[0] == value);
+            string[] telco = lobby().telcos.Find(t => t[0] == code);
+            int[] card = lobby().cards.Find(c => c[0] == value);
             if (telco == null || card == null || p.chip < card[1])
             {
                 s.fail("CASH_OUT.EXCHANGE_ITEM", telco == null || card == null ? "Thẻ không hợp lệ." : "Bạn không đủ CHIP để đổi thẻ này.");
@@ -278,9 +277,9 @@ public partial class GameServer
         on("CASH_OUT.GET_POLICY", (s, req) =>
         {
             OutBounMessage o = ok("CASH_OUT.GET_POLICY");
-            o.writeString(L().policyTitle);
-            o.writeByte(L().policy.Count);
-            foreach (string[] row in L().policy)
+            o.writeString(lobby().policyTitle);
+            o.writeByte(lobby().policy.Count);
+            foreach (string[] row in lobby().policy)
             {
                 Array.ForEach(row, o.writeString);
             }
@@ -300,21 +299,21 @@ public partial class GameServer
                 s.fail("SPIN_LUCKY_WHEEL", "Bạn đã hết lượt quay.");
                 return;
             }
-            int prize = random.Next(L().prizes.Count);
+            int prize = random.Next(lobby().prizes.Count);
             p.spins--;
-            p.chip += L().prizes[prize];
+            p.chip += lobby().prizes[prize];
             OutBounMessage o = ok("SPIN_LUCKY_WHEEL");
             o.writeByte(prize);
             o.writeString("CHIP");
-            o.writeInt(L().prizes[prize]);
+            o.writeInt(lobby().prizes[prize]);
             s.send(o);
             pushBalance(p);
         });
         on("ROULETTE.GET_DATA", (s, req) =>
         {
             OutBounMessage o = ok("ROULETTE.GET_DATA");
-            o.writeByte(L().spinPackages.Count);
-            foreach (int[] pack in L().spinPackages)
+            o.writeByte(lobby().spinPackages.Count);
+            foreach (int[] pack in lobby().spinPackages)
             {
                 o.writeByte(pack[0]);
                 o.writeInt(pack[1]);
@@ -326,7 +325,7 @@ public partial class GameServer
             Player p = s.player;
             string item = req.readAscii();
             int num = req.readByte();
-            int[] pack = item == "WOODEN_WHEEL" ? L().spinPackages.Find(x => x[0] == num) : null;
+            int[] pack = item == "WOODEN_WHEEL" ? lobby().spinPackages.Find(x => x[0] == num) : null;
             if (pack == null || p.chip < pack[1])
             {
                 s.fail("BUY_ITEM", pack == null ? "Vật phẩm không tồn tại." : "Bạn không đủ CHIP để mua.");

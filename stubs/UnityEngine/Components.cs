@@ -27,7 +27,6 @@ namespace UnityEngine
         public bool activeSelf => self;
         public bool activeInHierarchy => self && (tf.up == null || tf.up.go.activeInHierarchy);
         public bool active { get => activeInHierarchy; set => SetActive(value); }
-        public bool CompareTag(string tag) => this.tag == tag;
 
         public void SetActive(bool value)
         {
@@ -153,7 +152,6 @@ namespace UnityEngine
         public Transform transform => go.tf;
         public override string name { get => go.name; set => go.name = value; }
         public string tag { get => go.tag; set => go.tag = value; }
-        public bool CompareTag(string tag) => go.tag == tag;
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
         public T[] GetComponents<T>() => go.GetComponents<T>();
@@ -198,19 +196,6 @@ namespace UnityEngine
         public int GetChildCount() => kids.Count;
         public Transform GetChild(int index) => kids[index];
         public int GetSiblingIndex() => siblings.IndexOf(this);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetSiblingIndex(int index)
-        {
-            if (up == null)
-            {
-                EngineHost.roots.Remove(go);
-                EngineHost.roots.Insert(Math.Clamp(index, 0, EngineHost.roots.Count), go);
-                return;
-            }
-            up.kids.Remove(this);
-            up.kids.Insert(Math.Clamp(index, 0, up.kids.Count), this);
-        }
 
         public Transform Find(string n)
         {
@@ -239,7 +224,6 @@ namespace UnityEngine
         public Vector3 localScale { get => ls; set => ls = value; }
         static float norm(float a) => Mathf.Repeat(a, 360f);
         static Vector3 norm(Vector3 e) => new Vector3(norm(e.x), norm(e.y), norm(e.z));
-        public Vector3 localEulerAngles { get => norm(le); set => le = value; }
         public Vector3 eulerAngles
         {
             get => norm(up == null ? le : up.eulerAngles + le);
@@ -259,7 +243,7 @@ namespace UnityEngine
 
     public sealed class RectTransform : Transform
     {
-        Vector2 sd = new Vector2(100, 100), pv = new Vector2(0.5f, 0.5f), amin = new Vector2(0.5f, 0.5f), amax = new Vector2(0.5f, 0.5f);
+        Vector2 sd = new Vector2(100, 100), pv = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchoredPosition
         {
@@ -268,8 +252,6 @@ namespace UnityEngine
         }
         public Vector2 sizeDelta { get => sd; set => sd = value; }
         public Vector2 pivot { get => pv; set => pv = value; }
-        public Vector2 anchorMin { get => amin; set => amin = value; }
-        public Vector2 anchorMax { get => amax; set => amax = value; }
         public Rect rect => new Rect(-pv.x * sd.x, -pv.y * sd.y, sd.x, sd.y);
     }
 
@@ -333,7 +315,6 @@ namespace UnityEngine
         }
 
         public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.startRoutine(this, routine, null);
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
         public Coroutine StartCoroutine(string methodName, object value)
         {
             MethodInfo m = EngineHost.method(GetType(), methodName, value == null ? 0 : 1);
@@ -344,19 +325,11 @@ namespace UnityEngine
             }
             return EngineHost.startRoutine(this, (IEnumerator)EngineHost.invoke(this, m, value == null ? null : new[] { value }), methodName);
         }
-        public void StopCoroutine(IEnumerator routine) => EngineHost.stopRoutines(this, c => c.root == routine);
-        public void StopCoroutine(Coroutine routine) => EngineHost.stopRoutines(this, c => c == routine);
-        public void StopCoroutine(string methodName) => EngineHost.stopRoutines(this, c => c.method == methodName);
         public void StopAllCoroutines() => EngineHost.stopRoutines(this, null);
 
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             EngineHost.invokes.Add(new EngineHost.Call { owner = this, method = methodName, at = Time.time + time, rate = repeatRate });
-        public void CancelInvoke() => EngineHost.invokes.RemoveAll(c => c.owner == this);
-        public void CancelInvoke(string methodName) => EngineHost.invokes.RemoveAll(c => c.owner == this && c.method == methodName);
-        public bool IsInvoking() => EngineHost.invokes.Exists(c => c.owner == this);
-        public bool IsInvoking(string methodName) => EngineHost.invokes.Exists(c => c.owner == this && c.method == methodName);
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class YieldInstruction { }

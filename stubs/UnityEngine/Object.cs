@@ -16,7 +16,6 @@ namespace UnityEngine
         internal bool dead, gone;
 
         public virtual string name { get => objName; set => objName = value; }
-        public int GetInstanceID() => id;
         public override string ToString() => name + " (" + GetType().FullName + ")";
         public override bool Equals(object other) => (other == null || other is Object) && this == other as Object;
         public override int GetHashCode() => id;
@@ -28,16 +27,9 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !(o is null) && !o.dead;
 
-        public static Object Instantiate(Object original) => copy(original, null, false, null, default);
-        public static Object Instantiate(Object original, Transform parent) => copy(original, parent, false, null, default);
-        public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) => copy(original, parent, worldPositionStays, null, default);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => copy(original, null, false, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => copy(original, parent, false, position, rotation);
         public static T Instantiate<T>(T original) where T : Object => (T)copy(original, null, false, null, default);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)copy(original, parent, false, null, default);
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)copy(original, parent, worldPositionStays, null, default);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)copy(original, null, false, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)copy(original, parent, false, position, rotation);
 
         public static void Destroy(Object obj)
         {
@@ -62,7 +54,6 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static T[] FindObjectsOfType<T>() where T : Object => Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
         public static Object FindObjectOfType(Type type)
         {
             Object[] all = FindObjectsOfType(type);

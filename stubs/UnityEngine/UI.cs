@@ -31,7 +31,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => runtime.Add(call);
-        public void RemoveListener(UnityAction call) => runtime.Remove(call);
         public void AddPersistentListener(UnityAction call) => persistent.Add(call);
         public void Invoke()
         {
@@ -42,7 +41,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => runtime.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => runtime.Remove(call);
         public void AddPersistentListener(UnityAction<T0> call) => persistent.Add(call);
         public void Invoke(T0 arg0)
         {
@@ -61,13 +59,10 @@ namespace UnityEngine.UI
     using UnityEngine.Events;
     using UnityEngine.EventSystems;
 
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-
     public class Graphic : UIBehaviour
     {
         public Color color { get; set; } = Color.white;
         public Material material { get; set; }
-        public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform => (RectTransform)transform;
     }
 
@@ -75,21 +70,13 @@ namespace UnityEngine.UI
     {
         string value = "";
         public string text { get => value; set => this.value = value ?? ""; }
-        public int fontSize { get; set; } = 14;
-        public FontStyle fontStyle { get; set; }
     }
 
     public class Image : Graphic
     {
         Sprite over;
-        float fill = 1;
         public Sprite sprite { get; set; }
         public Sprite overrideSprite { get => over != null ? over : sprite; set => over = value; }
-        public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
-        public void SetNativeSize()
-        {
-            if (overrideSprite != null) rectTransform.sizeDelta = overrideSprite.rect.size;
-        }
     }
 
     public class Selectable : UIBehaviour
@@ -180,8 +167,6 @@ namespace UnityEngine.UI
         {
             public OptionData() { }
             public OptionData(string text) { this.text = text; }
-            public OptionData(Sprite image) { this.image = image; }
-            public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
             public string text { get; set; }
             public Sprite image { get; set; }
         }
@@ -214,19 +199,6 @@ namespace UnityEngine.UI
             foreach (string s in texts) options.Add(new OptionData(s));
             RefreshShownValue();
         }
-
-        public void AddOptions(List<OptionData> list)
-        {
-            options.AddRange(list);
-            RefreshShownValue();
-        }
-
-        public void ClearOptions()
-        {
-            options.Clear();
-            index = 0;
-            RefreshShownValue();
-        }
     }
 
     public class Slider : Selectable
@@ -250,16 +222,10 @@ namespace UnityEngine.UI
         }
     }
 
-    public class HorizontalLayoutGroup : UIBehaviour
-    {
-        public float spacing { get; set; }
-    }
+    public class HorizontalLayoutGroup : UIBehaviour { }
 
     public class LayoutElement : UIBehaviour
     {
-        public float minWidth { get; set; } = -1;
         public float minHeight { get; set; } = -1;
-        public float preferredWidth { get; set; } = -1;
-        public float preferredHeight { get; set; } = -1;
     }
 }

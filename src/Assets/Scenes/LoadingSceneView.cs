@@ -14,8 +14,11 @@ public static class LoadingSceneView
         lc.blackkkkkk = ViewKit.node("Blackkkkkk", t, false);
         lc.miniGamePanel = ViewKit.node("MiniGamePanel", t, false);
         lc.iQuayPanel = ViewKit.node("IQuayPanel", t, false);
+        ViewKit.button("BtnClose", lc.iQuayPanel.transform, () => lc.showIQuay(false));
         lc.dapTrungPanel = ViewKit.node("DapTrungPanel", t, false);
+        ViewKit.button("BtnClose", lc.dapTrungPanel.transform, () => lc.showDapTrung(false));
         lc.taiXiuPanel = ViewKit.node("TaiXiuPanel", t, false);
+        ViewKit.button("BtnClose", lc.taiXiuPanel.transform, () => lc.showTaiXiu(false));
 
         lc.clientDialog = ViewKit.node("ClientDialog", t, false);
         lc.cliendDialogAnim = lc.clientDialog.AddComponent<Animator>();
@@ -37,13 +40,13 @@ public static class LoadingSceneView
         lc.rechargePanel = ViewKit.node("RechargePanel", t, false);
         ViewKit.button("BtnClose", lc.rechargePanel.transform, () => lc.showExChangeScene(false));
         lc.refinePanel = ViewKit.node("RefinePanel", t, false);
+        ViewKit.button("BtnClose", lc.refinePanel.transform, () => lc._showRefineDialog(false));
         lc.settingPanel = ViewKit.node("SettingPanel", t, false);
         sliderToggle("SliderToggleSound", lc.settingPanel.transform, true);
         sliderToggle("SliderToggleInvite", lc.settingPanel.transform, false);
         ViewKit.button("BtnClose", lc.settingPanel.transform, () => lc.settingPanel.SetActive(false));
 
         lc.bgSound = root.AddComponent<AudioSource>();
-        lc.bgSound.loop = true;
         lc.bgClips = new AudioClip[] { AudioClip.Create("bg_lobby_1", 1, 1, 44100, false), AudioClip.Create("bg_lobby_2", 1, 1, 44100, false) };
         lc.effectSound = ViewKit.add<AudioSource>("EffectSound", t);
         string[] effects = { "slot_turn", "slot_stop_a_row", "slot_big_win", "slot_explore", "slot_win" };
@@ -56,7 +59,6 @@ public static class LoadingSceneView
         lc.coinSprite = ViewKit.sprite("coin");
 
         MorePanel more = ViewKit.add<MorePanel>("MorePanel", t);
-        ViewKit.button("BtnClose", more.transform, more.closePanel);
         ViewKit.button("BtnMore", lc.miniGamePanel.transform, more.openPanel);
         RulePanelControll rule = ViewKit.add<RulePanelControll>("RulePanel", more.transform);
         Transform rt = rule.transform;
@@ -82,7 +84,8 @@ public static class LoadingSceneView
             int id = i;
             rule.botToggle[i] = ViewKit.toggle("BotToggle" + i, rule.mainPanel[0].transform, i == 0, on => rule.changeBotToggle(id));
         }
-        ViewKit.button("BtnClose", rt, rule.Close);
+        ViewKit.button("BtnClose", rt, rule.Close).onClick.AddPersistentListener(more.closePanel);
+        ViewKit.button("BtnClose", more.transform, rule.Close).onClick.AddPersistentListener(more.closePanel);
         more.gameObject.SetActive(false);
 
         ViewKit.add<TopManager>("TopManager", t).topScene = root;

@@ -40,7 +40,8 @@ public static class LobbySceneView
         ViewKit.button("BtnIQuay", lp, c.showIQuay);
         ViewKit.button("BtnDapTrung", lp, c.showDapTrung);
         ViewKit.button("BtnTaiXiu", lp, c.showTaiXiu);
-        ViewKit.button("BtnFriends", lp, c.openFriendList);
+        // the list's rows are filled only while its panel is active, so the button shows it before the first page arrives
+        ViewKit.button("BtnFriends", lp, c.openFriendList).onClick.AddPersistentListener(() => c.friendListPanel.SetActive(true));
         ViewKit.button("BtnCharts", lp, () => c.oPenCharts(true));
         ViewKit.button("BtnEvent", lp, () => c.showEventPanel(true));
         ViewKit.button("BtnFanpage", lp, c.oPenFanpage);
@@ -51,11 +52,12 @@ public static class LobbySceneView
         Transform fl = ViewKit.node("FriendList", t).transform;
         c.friendListAnim = fl.gameObject.AddComponent<Animator>();
         c.friendListPanel = ViewKit.node("FriendListPanel", fl, false);
-        ViewKit.button("BtnClose", c.friendListPanel.transform, c.closeFriendList);
-        Toggle[] top = tabs(fl, "TopToggles", new[] { "TogFriend", "TogGroup" }, c.changeTopToggle);
+        Transform flp = c.friendListPanel.transform;
+        ViewKit.button("BtnClose", flp, c.closeFriendList);
+        Toggle[] top = tabs(flp, "TopToggles", new[] { "TogFriend", "TogGroup" }, c.changeTopToggle);
         c.friendTopToggle = top[0];
         c.groupTopToggle = top[1];
-        c.friendPanel = ViewKit.node("FriendPanel", fl);
+        c.friendPanel = ViewKit.node("FriendPanel", flp);
         Transform fp = c.friendPanel.transform;
         c.searchInput = ViewKit.input("Search", fp);
         ViewKit.button("BtnSearch", fp, c.searchUser);
@@ -67,8 +69,8 @@ public static class LobbySceneView
             int n = i + 1;
             ViewKit.button(pages[i], fp, () => c.changePage(n));
         }
-        c.groupPanel = ViewKit.node("GroupPanel", fl, false);
-        c.botBtnPanel = ViewKit.node("BotBtnPanel", fl);
+        c.groupPanel = ViewKit.node("GroupPanel", flp, false);
+        c.botBtnPanel = ViewKit.node("BotBtnPanel", flp);
         Toggle[] bot = tabs(c.botBtnPanel.transform, "Tabs", new[] { "TogAdd", "TogFriends", "TogInvite" }, c.switchBotToggle, 1);
         c.addFriendToggle = bot[0];
         c.friendListToggle = bot[1];

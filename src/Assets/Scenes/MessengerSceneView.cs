@@ -1,6 +1,8 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static class MessengerSceneView
@@ -49,6 +51,7 @@ public static class MessengerSceneView
         c.textContentsSend = ViewKit.input("ContentSend", t);
         ViewKit.button("BtnSend", t, c.sendMessenger);
         ViewKit.button("BtnNext", t, c.NextPageControll);
+        ViewKit.button("BtnBack", t, () => LoadingControl.instance.StartCoroutine(openLobby()));
 
         c.BlackPanel = ViewKit.node("BlackPanel", t, false);
         c.PopupMessenger = ViewKit.node("PopupMessenger", t, false);
@@ -73,6 +76,15 @@ public static class MessengerSceneView
         ViewKit.image("Frame", friend.transform);
         ViewKit.image("Avatar", friend.transform);
         clone.searchFriendMess = friend.gameObject;
+    }
+
+    static IEnumerator openLobby()
+    {
+        LoadingControl.instance.blackkkkkk.SetActive(true);
+        CPlayer.preScene = "MessengerScene";
+        SceneManager.LoadScene("LobbyScene");
+        yield return new WaitForSeconds(0.5f);
+        LoadingControl.instance.miniGamePanel.SetActive(true);
     }
 
     static Image tab(string name, Transform parent, UnityAction first, UnityAction second)

@@ -1,4 +1,3 @@
-// The "SlotMachineScene" view: the objects and links SlotMachineControllV2 uses.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -119,6 +118,7 @@ public static class SlotMachineSceneView
         c.slotMachineWinnerBiggerAnimator = c.slotMachinePopupWinnerBigger.AddComponent<Animator>();
         c.slotMachinePopupBrokeMoneyBottle = ViewKit.node("JackpotPopup", t, false);
         c.slotMachineBrokeMoneyBottleAnimator = c.slotMachinePopupBrokeMoneyBottle.AddComponent<Animator>();
+        ViewKit.button("BtnClose", c.slotMachinePopupBrokeMoneyBottle.transform, () => c.slotMachinbeShowBrokeMoneyBottle(false));
         c.slotMachinePopupNotify = ViewKit.node("NotifyPopup", t, false);
         ViewKit.text("Text", c.slotMachinePopupNotify.transform);
         c.slotMachinePopupFail = ViewKit.node("FailPopup", t, false);

@@ -57,7 +57,7 @@ public class GetinfoSocketMess : MonoBehaviour
         req.addHead();
         req.writeByte(0);
         req.writeString(keyword);
-        req.writeShort(start);
+        req.writeShort((start - 1) / 9 * 10 + 1);
         App.ws.send(req.getReq(), res =>
         {
             if (start <= 1)
@@ -70,7 +70,7 @@ public class GetinfoSocketMess : MonoBehaviour
                 starBlances.Clear();
             }
             int n = res.readByte();
-            for (int i = 0; i < n; i++)
+            for (int i = 0; i < n && i < 9; i++)
             {
                 playerids.Add(res.readLong());
                 nicknames.Add(res.readAscii());
@@ -82,8 +82,8 @@ public class GetinfoSocketMess : MonoBehaviour
                 res.readByte();
             }
             count = nicknames.Count;
-            res.readShort();
-            nextPage = res.readShort();
+            // the server pages by nine and sends a tenth only to tell that another page follows
+            nextPage = n == 10 ? count + 1 : 0;
         });
     }
 

@@ -1234,6 +1234,7 @@ public class LobbyControll : MonoBehaviour
 
     private void AppInviteCallback(IAppInviteResult result)
     {
+        LoadingControl.instance.loadingScene.SetActive(false);
     }
 
     public void showExchange(bool toOpen)
