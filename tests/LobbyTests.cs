@@ -242,7 +242,7 @@ public class LobbyTests
         Assert.False(rich.GetChild(4).GetChild(0).gameObject.activeSelf);
         click("ChartPanel/TogXocDia");
         Assert.True(TestWorld.runUntil(() => game.childCount == 3 && l.chartMidPanelLs[1].activeSelf));
-        Assert.Equal(new[] { "giang", "Nó đang đến, cái lạnh của mùa ...", "61%", "240,000 điểm" }, Array.ConvertAll(texts(game, 1), t => t.text));
+        Assert.Equal(new[] { "giang", "Đập trúng cái hũ 20k. Hên v~ l...", "61%", "240,000 điểm" }, Array.ConvertAll(texts(game, 1), t => t.text));
         Assert.False(l.chartTopTogLs[0].isOn || l.chartTopTogLs[1].interactable);
         click("ChartPanel/TogEggy");
         Assert.True(TestWorld.runUntil(() => game.childCount == 3 && texts(game, 1)[0].text == "hoa"));

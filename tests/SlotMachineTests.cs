@@ -31,14 +31,14 @@ public class SlotMachineTests
         EngineHost.RunFor(0.4f);
     }
 
-    static void enter(bool firstVisit = false, string user = "an", string pass = "123456")
+    static void enter(bool firstVisit = false, string user = "an", string pass = "123456", float late = 0)
     {
         TestWorld.login(user, pass);
         if (!firstVisit)
         {
             PlayerPrefs.SetInt("NewPlayerSlotMachine", 1);
         }
-        TestWorld.find<LobbyControll>().enterZone("slotmachine");
+        TestWorld.answersLate(() => TestWorld.find<LobbyControll>().enterZone("slotmachine"), late);
         Assert.True(TestWorld.runUntil(() => obj("ChatList") != null && obj("ChatList").transform.childCount == 4 && obj("SlotPanel/Reel4").transform.childCount == 3));
         EngineHost.RunFor(0.3f);
     }
@@ -93,8 +93,7 @@ public class SlotMachineTests
         click("PickLinePopup/BtnClose");
         Assert.Equal("20", text("LineCount"));
         Assert.NotNull(obj("Hints/HintSpin0"));
-        spin(14);
-        EngineHost.Frame();
+        TestWorld.answersLate(() => spin(14), 0.8f);
         Assert.Equal("Bạn đang ở chế độ chơi thử.", notice());
         Assert.True(TestWorld.runUntil(() => text("Win") == "800", 10));
         System.Random random = new System.Random(14);
@@ -152,7 +151,7 @@ public class SlotMachineTests
     public void betPopupShowsEachBetAndChangeUsesItsFreeSpins()
     {
         enter();
-        click("BtnBet");
+        TestWorld.answersLate(() => click("BtnBet"), 0.5f);
         Assert.True(TestWorld.runUntil(() => text("BetPopup/Bet2/Jackpot") == "50,000,000"));
         Assert.Equal("MỨC: 1,000", text("BetPopup/Bet1/Value"));
         Assert.Equal("5,000,000", text("BetPopup/Bet1/Jackpot"));
@@ -267,7 +266,8 @@ public class SlotMachineTests
     [Fact]
     public void historyRulesGloryChatSettingAndClose()
     {
-        enter();
+        enter(late: 1.2f);
+        Assert.Equal(3000, obj("ChatList").GetComponent<RectTransform>().anchoredPosition.y);
         click("BtnHistory");
         Assert.True(TestWorld.runUntil(() => obj("HistoryPopup/List").transform.childCount == 3));
         Text[] row = obj("HistoryPopup/List").transform.GetChild(2).GetComponentsInChildren<Text>();

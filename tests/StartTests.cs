@@ -32,6 +32,11 @@ public class StartTests
         Assert.Equal("Tên đăng nhập hoặc mật khẩu không đúng.", LoadingControl.instance.errorText.text);
         Assert.True(CPlayer.erroShowing);
         Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+        TestWorld.load("an", "123456");
+        PlayerPrefs.SetString("server", "ws://127.0.0.1:1/");
+        Assert.True(TestWorld.runUntil(() => LoadingControl.instance != null && LoadingControl.instance.clientDialog.activeSelf));
+        Assert.Equal("Không thể kết nối tới máy chủ.", LoadingControl.instance.errorText.text);
+        Assert.True(CPlayer.erroShowing);
     }
 
     [Fact]

@@ -39,6 +39,16 @@ public static class TestWorld
         EngineHost.RunFor(0.3f);
     }
 
+    // holds the server's answers on the socket, as a slow network does
+    public static void answersLate(Action act, float seconds)
+    {
+        GameSocketRunner runner = find<GameSocketRunner>();
+        runner.enabled = false;
+        act();
+        EngineHost.RunFor(seconds);
+        runner.enabled = true;
+    }
+
     public static bool runUntil(Func<bool> done, float seconds = 5)
     {
         return EngineHost.RunUntil(done, seconds);

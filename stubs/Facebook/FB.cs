@@ -21,7 +21,7 @@ namespace Facebook.Unity
         public string Error => null;
         public bool Cancelled => false;
         public AccessToken AccessToken { get; set; }
-        public string PostId => null;
+        public string PostId { get; set; }
     }
 
     public class AccessToken
@@ -34,6 +34,8 @@ namespace Facebook.Unity
 
     public static class FB
     {
+        static int posts;
+
         public static bool IsLoggedIn => AccessToken.CurrentAccessToken != null;
 
         public static void LogOut()
@@ -53,7 +55,7 @@ namespace Facebook.Unity
         public static void ShareLink(Uri contentURL, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
         {
             Console.WriteLine("FB: shared link " + contentURL + " \"" + contentTitle + "\"");
-            callback?.Invoke(new Result());
+            callback?.Invoke(new Result { PostId = AccessToken.CurrentAccessToken?.UserId + "_" + ++posts });
         }
 
         public static class Mobile

@@ -43,12 +43,15 @@ public class GameSocket
 
     public void send(OutBounMessage req, Action<InBoundMessage> callback, bool onMainThread = true, int tries = 1)
     {
+        if (!write(req))
+        {
+            return;
+        }
         if (!pending.ContainsKey(req.command))
         {
             pending[req.command] = new List<Action<InBoundMessage>>();
         }
         pending[req.command].Add(callback);
-        write(req);
     }
 
     public void sendHandler(OutBounMessage req, Action<InBoundMessage> callback)
@@ -62,7 +65,7 @@ public class GameSocket
         handlers.Remove(req.command);
     }
 
-    void write(OutBounMessage req)
+    bool write(OutBounMessage req)
     {
         if (runner == null)
         {
@@ -70,10 +73,14 @@ public class GameSocket
             runner.AddComponent<GameSocketRunner>().socket = this;
             UnityEngine.Object.DontDestroyOnLoad(runner);
         }
-        if (ws.ReadyState == WebSocketState.Open)
+        if (ws.ReadyState != WebSocketState.Open)
         {
-            ws.Send(req.getBytes());
+            CPlayer.erroShowing = true;
+            App.showErr("Không thể kết nối tới máy chủ.");
+            return false;
         }
+        ws.Send(req.getBytes());
+        return true;
     }
 
     public void handleMessages()

@@ -1420,8 +1420,8 @@ public class SlotMachineControllV2 : MonoBehaviour
 				}
 				int num12 = res.readInt();
 				slotMachineTimesSpinFree = num12;
+				StartCoroutine(slotMachineStartSpin());
 			});
-			StartCoroutine(slotMachineStartSpin());
 		}
 	}
 
@@ -2665,20 +2665,21 @@ public class SlotMachineControllV2 : MonoBehaviour
 			OutBounMessage req_info_detail = new OutBounMessage("SLOT_MACHINE.GET_INFO_DETAIL");
 			req_info_detail.addHead();
 			req_info_detail.writeInt(slotMachineValueNumberBet[i]);
+			int index = i;
 			App.ws.send(req_info_detail.getReq(), delegate(InBoundMessage res)
 			{
 				int num = res.readInt();
-				slotMachineFreeSpin[i] = num;
+				slotMachineFreeSpin[index] = num;
 				int num2 = res.readInt();
-				slotMachineValueMoneyBottlePopUp[i] = num2;
-				slotMachineMoneyBottleValueBet[i].text = $"{num2:0,0}";
+				slotMachineValueMoneyBottlePopUp[index] = num2;
+				slotMachineMoneyBottleValueBet[index].text = $"{num2:0,0}";
 				string text = res.readString();
-				slotMachineLastState[i] = text;
+				slotMachineLastState[index] = text;
 				int num3 = res.readInt();
-				slotMachineValueBet[i].text = "MỨC: " + $"{slotMachineValueNumberBet[i]:0,0}";
+				slotMachineValueBet[index].text = "MỨC: " + $"{slotMachineValueNumberBet[index]:0,0}";
 				if (num3 == 0)
 				{
-					slotMachineFreeSpin[i] = 0;
+					slotMachineFreeSpin[index] = 0;
 				}
 			});
 			yield return new WaitForSeconds(0.1f);
@@ -2910,8 +2911,11 @@ public class SlotMachineControllV2 : MonoBehaviour
 				string text2 = res.readString();
 				slotMachineContentChat[i] = text2;
 			}
-			slotMachineEndLoadIDChat = slotMachineSenderIDChat[0];
-			slotMachineEndLoadContentChat = slotMachineContentChat[0];
+			if (num > 0)
+			{
+				slotMachineEndLoadIDChat = slotMachineSenderIDChat[0];
+				slotMachineEndLoadContentChat = slotMachineContentChat[0];
+			}
 			for (int num3 = slotMachineSenderIDChat.Length - 1; num3 >= 0; num3--)
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate(slotMachineChatElement, slotMachineChatElement.transform.parent, worldPositionStays: false);
@@ -2976,6 +2980,10 @@ public class SlotMachineControllV2 : MonoBehaviour
 			}
 		});
 		yield return new WaitForSeconds(0.1f);
+		while (slotMachineSenderIDChat == null)
+		{
+			yield return null;
+		}
 		RectTransform rtf = slotMachineChatElement.transform.parent.GetComponent<RectTransform>();
 		rtf.anchoredPosition = new Vector2(rtf.anchoredPosition.x, rtf.anchoredPosition.y + (float)(slotMachineSenderIDChat.Length * 1000));
 		yield return null;
@@ -3017,6 +3025,7 @@ public class SlotMachineControllV2 : MonoBehaviour
 			App.ws.send(req_chat.getReq(), delegate(InBoundMessage res)
 			{
 				int num = res.readByte();
+				slotMachineLoadMoreChat = 0;
 				for (int i = 0; i < num; i++)
 				{
 					int num2 = (int)res.readLong();
@@ -3068,7 +3077,14 @@ public class SlotMachineControllV2 : MonoBehaviour
 			LoadingControl.flyCoins("fireWorks", 20, slotMachineCoinPostVocaloFire, Vector2.zero, 0.5f, 0f, null);
 		}
 		yield return new WaitForSeconds(3f);
-		slotMachineShowWinnerBigger(open: false);
+		if (type == "winnerbigger")
+		{
+			slotMachineShowWinnerBigger(open: false);
+		}
+		else
+		{
+			slotMachinbeShowBrokeMoneyBottle(open: false);
+		}
 	}
 
 	public void slotMachinbeShowBrokeMoneyBottle(bool open)

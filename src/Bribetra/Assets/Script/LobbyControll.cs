@@ -542,7 +542,7 @@ public class LobbyControll : MonoBehaviour
 
                     if (showType == "onl")
                     {
-                        if (otpEnabled)
+                        if (isOnl)
                         {
                             GameObject listEle = Instantiate(elementFriendListContent);
                             listEle.transform.SetParent(rowObj.transform);
@@ -948,7 +948,7 @@ public class LobbyControll : MonoBehaviour
                         GameObject topEle = Instantiate(topGameEle, topGameEle.transform.parent, false);
                         Text[] testss = topEle.GetComponentsInChildren<Text>();
                         testss[0].text = nickName;
-                        testss[1].text = App.formatNickName(LoadingControl.instance.getStatus(i), 30);
+                        testss[1].text = App.formatNickName(LoadingControl.instance.getStatus(playerId), 30);
                         testss[2].text = xxNumber + "%";
                         testss[3].text = App.formatMoney(score + string.Empty) + " điểm";
                         Image[] eleImgArr = topEle.GetComponentsInChildren<Image>();
@@ -992,7 +992,7 @@ public class LobbyControll : MonoBehaviour
                         GameObject topEle = Instantiate(topGameEle, topGameEle.transform.parent, false);
                         Text[] testss = topEle.GetComponentsInChildren<Text>();
                         testss[0].text = nickName;
-                        testss[1].text = App.formatNickName(LoadingControl.instance.getStatus(i), 30);
+                        testss[1].text = App.formatNickName(LoadingControl.instance.getStatus(playerId), 30);
                         testss[2].text = string.Empty;
                         testss[3].text = App.formatMoney(score + string.Empty) + " điểm";
                         Image[] eleImgArr = topEle.GetComponentsInChildren<Image>();
@@ -1110,14 +1110,14 @@ public class LobbyControll : MonoBehaviour
             Debug.Log("ShareLink Error: " + result.Error);
             App.showErr("Share không thành công! ", false, false);
         }
-        else if (!string.IsNullOrEmpty(result.PostId))
-        {
-            // Print post identifier of the shared content
-            Debug.Log(result.PostId);
-        }
         else
         {
-            // Share succeeded without postID
+            if (!string.IsNullOrEmpty(result.PostId))
+            {
+                // Print post identifier of the shared content
+                Debug.Log(result.PostId);
+            }
+            // Share succeeded, with or without postID
             App.trace("ShareLink success!", string.Empty);
             OutBounMessage outb = new OutBounMessage("SOCIAL.COMPLETE_FB_SHARING");
             outb.addHead();
@@ -1570,7 +1570,7 @@ public class LobbyControll : MonoBehaviour
         {
             if (eventTogList[id].isOn)
             {
-                preCardTypeIndex = id;
+                preEventTogId = id;
                 //set lai txt cua su kien
                 eventText.text = "SỰ KIỆN THỨ " + (id + 1);
             }
