@@ -317,25 +317,21 @@ public class SlotMachineControllV2 : MonoBehaviour
 		req_info.addHead();
 		App.ws.send(req_info.getReq(), delegate(InBoundMessage res)
 		{
-			int num = res.readByte();
-			slotMachineValueNumberBet = new int[num];
-			for (int i = 0; i < num; i++)
+			int betCount = res.readByte();
+			slotMachineValueNumberBet = new int[betCount];
+			for (int i = 0; i < betCount; i++)
 			{
-				int num9 = res.readInt();
-				slotMachineValueNumberBet[i] = num9;
+				slotMachineValueNumberBet[i] = res.readInt();
 			}
-			int num2 = res.readByte();
-			slotMachineSlotPrizeID = new int[num2];
-			slotMachineSlotPrizeNumberID = new int[num2];
-			slotMachineSlotPrizeValue = new string[num2];
-			for (int j = 0; j < num2; j++)
+			int prizeCount = res.readByte();
+			slotMachineSlotPrizeID = new int[prizeCount];
+			slotMachineSlotPrizeNumberID = new int[prizeCount];
+			slotMachineSlotPrizeValue = new string[prizeCount];
+			for (int j = 0; j < prizeCount; j++)
 			{
-				int num10 = res.readByte();
-				slotMachineSlotPrizeID[j] = num10;
-				int num11 = res.readByte();
-				slotMachineSlotPrizeNumberID[j] = num11;
-				string text2 = res.readString();
-				slotMachineSlotPrizeValue[j] = text2;
+				slotMachineSlotPrizeID[j] = res.readByte();
+				slotMachineSlotPrizeNumberID[j] = res.readByte();
+				slotMachineSlotPrizeValue[j] = res.readString();
 			}
 		});
 		OutBounMessage req_info_detail = new OutBounMessage("SLOT_MACHINE.GET_INFO_DETAIL");
@@ -343,15 +339,14 @@ public class SlotMachineControllV2 : MonoBehaviour
 		req_info_detail.writeInt(slotMachineMoneyBet);
 		App.ws.send(req_info_detail.getReq(), delegate(InBoundMessage res)
 		{
-			int num3 = res.readInt();
-			App.trace("Slot Machine-So luot quay mien phi : " + num3);
-			slotMachineTimesSpinFree = num3;
-			int num4 = res.readInt();
-			slotMachineMoneyBottle = num4;
-			slotMachineText[1].text = $"{num4:0,0}";
-			string text = res.readString();
-			int num5 = res.readInt();
-			if (num5 == 0)
+			int freeSpins = res.readInt();
+			App.trace("Slot Machine-So luot quay mien phi : " + freeSpins);
+			slotMachineTimesSpinFree = freeSpins;
+			slotMachineMoneyBottle = res.readInt();
+			slotMachineText[1].text = $"{slotMachineMoneyBottle:0,0}";
+			string lastState = res.readString();
+			int freeSpinBet = res.readInt();
+			if (freeSpinBet == 0)
 			{
 				slotMachineTimesSpinFree = 0;
 			}
@@ -359,12 +354,12 @@ public class SlotMachineControllV2 : MonoBehaviour
 			if (slotMachineTimesSpinFree > 0)
 			{
 				PlayerPrefs.SetInt("NewPlayerSlotMachine", 1);
-				lastLineFreeSpin = Enumerable.ToArray(Enumerable.Select(text.Split('-'), (Func<string, int>)Convert.ToInt32));
+				lastLineFreeSpin = Enumerable.ToArray(Enumerable.Select(lastState.Split('-'), (Func<string, int>)Convert.ToInt32));
 				App.trace("Slot Machine-Array Last State :" + lastLineFreeSpin.Length);
 				slotMachineText[4].text = 0.ToString();
 				slotMachineBgObjectImage[9].GetComponent<Animator>().enabled = true;
 				slotMachineText[3].text = lastLineFreeSpin.Length.ToString();
-				slotMachineText[5].text = $"{num5 * lastLineFreeSpin.Length:0,0}";
+				slotMachineText[5].text = $"{freeSpinBet * lastLineFreeSpin.Length:0,0}";
 				for (int k = 0; k < slotMachineLineBetPopUp.Length; k++)
 				{
 					slotMachineLineBetPopUp[k].SetActive(value: false);
@@ -460,24 +455,23 @@ public class SlotMachineControllV2 : MonoBehaviour
 		out_msg.writeInt(slotMachineMoneyBet);
 		App.ws.send(out_msg.getReq(), delegate(InBoundMessage res)
 		{
-			int num = res.readInt();
-			App.trace("Slot Machine-So luot quay mien phi : " + num);
-			slotMachineText[6].text = num.ToString();
-			slotMachineTimesSpinFree = num;
-			int num2 = res.readInt();
-			slotMachineMoneyBottle = num2;
-			slotMachineText[1].text = $"{num2:0,0}";
-			string text = res.readString();
-			int num3 = res.readInt();
+			int freeSpins = res.readInt();
+			App.trace("Slot Machine-So luot quay mien phi : " + freeSpins);
+			slotMachineText[6].text = freeSpins.ToString();
+			slotMachineTimesSpinFree = freeSpins;
+			slotMachineMoneyBottle = res.readInt();
+			slotMachineText[1].text = $"{slotMachineMoneyBottle:0,0}";
+			string lastState = res.readString();
+			int freeSpinBet = res.readInt();
 			if (slotMachineTimesSpinFree > 0)
 			{
 				PlayerPrefs.SetInt("NewPlayerSlotMachine", 1);
-				lastLineFreeSpin = Enumerable.ToArray(Enumerable.Select(text.Split('-'), (Func<string, int>)Convert.ToInt32));
+				lastLineFreeSpin = Enumerable.ToArray(Enumerable.Select(lastState.Split('-'), (Func<string, int>)Convert.ToInt32));
 				App.trace("Slot Machine-Array Last State :" + lastLineFreeSpin.Length);
 				slotMachineText[4].text = 0.ToString();
 				slotMachineBgObjectImage[9].GetComponent<Animator>().enabled = true;
 				slotMachineText[3].text = lastLineFreeSpin.Length.ToString();
-				slotMachineText[5].text = $"{num3 * lastLineFreeSpin.Length:0,0}";
+				slotMachineText[5].text = $"{freeSpinBet * lastLineFreeSpin.Length:0,0}";
 				for (int i = 0; i < slotMachineLineBetPopUp.Length; i++)
 				{
 					slotMachineLineBetPopUp[i].SetActive(value: false);
@@ -514,12 +508,12 @@ public class SlotMachineControllV2 : MonoBehaviour
 		App.ws.sendHandler(outBounMessage.getReq(), delegate(InBoundMessage res)
 		{
 			res.readByte();
-			int num3 = res.readInt();
-			for (int j = 0; j < num3; j++)
+			int potCount = res.readInt();
+			for (int j = 0; j < potCount; j++)
 			{
-				int num4 = res.readInt();
+				int bet = res.readInt();
 				int dir = res.readInt();
-				if (slotMachineMoneyBet == num4 && instance != null)
+				if (slotMachineMoneyBet == bet && instance != null)
 				{
 					StartCoroutine(slotMachineExchangeBottleText(slotMachineMoneyBottle, dir, 0.5f));
 				}
@@ -534,8 +528,8 @@ public class SlotMachineControllV2 : MonoBehaviour
 		while (val < 1f)
 		{
 			val += Time.deltaTime * rate;
-			int num = (int)Mathf.Lerp(source, dir, val);
-			slotMachineText[1].text = $"{num:0,0}";
+			int moneyBottle = (int)Mathf.Lerp(source, dir, val);
+			slotMachineText[1].text = $"{moneyBottle:0,0}";
 			yield return null;
 		}
 		slotMachineMoneyBottle = dir;
@@ -1351,13 +1345,13 @@ public class SlotMachineControllV2 : MonoBehaviour
 			}
 			else
 			{
-				int num = 0;
+				int picked = 0;
 				for (int l = 0; l < slotMachineLineBetPopUp.Length; l++)
 				{
 					if (slotMachineLineBetPopUp[l].activeSelf)
 					{
-						slotMachineLineBet[num] = l;
-						num++;
+						slotMachineLineBet[picked] = l;
+						picked++;
 					}
 				}
 				out_msg.writeByte(slotMachineTotalLineBet);
@@ -1370,8 +1364,8 @@ public class SlotMachineControllV2 : MonoBehaviour
 			App.ws.send(out_msg.getReq(), delegate(InBoundMessage res)
 			{
 				LoadingControl.instance.delCoins(null);
-				int num2 = res.readByte();
-				if (num2 > 0)
+				int faceCount = res.readByte();
+				if (faceCount > 0)
 				{
 					slotMachineAceptSpin = true;
 					if (slotMachineTimesSpinFree == 0 && slotMachinePlayReal == 0 && slotMachineUserChipBlance >= (float)(slotMachineMoneyBet * slotMachineTotalLineBet))
@@ -1384,42 +1378,34 @@ public class SlotMachineControllV2 : MonoBehaviour
 				{
 					slotMachineAceptSpin = false;
 				}
-				slotMachineAfterSlotFaceIco = new int[num2];
-				for (int j = 0; j < num2; j++)
+				slotMachineAfterSlotFaceIco = new int[faceCount];
+				for (int j = 0; j < faceCount; j++)
 				{
-					int num6 = res.readByte();
-					slotMachineAfterSlotFaceIco[j] = num6;
+					slotMachineAfterSlotFaceIco[j] = res.readByte();
 				}
-				int num3 = res.readByte();
-				slotMachineAfterSlotPrizeLine = new int[num3];
-				slotMachineAfterSlotPrizeFace = new int[num3];
-				slotMachineAfterSlotTotal = new int[num3];
-				for (int k = 0; k < num3; k++)
+				int prizeCount = res.readByte();
+				slotMachineAfterSlotPrizeLine = new int[prizeCount];
+				slotMachineAfterSlotPrizeFace = new int[prizeCount];
+				slotMachineAfterSlotTotal = new int[prizeCount];
+				for (int k = 0; k < prizeCount; k++)
 				{
-					int num7 = res.readByte();
-					slotMachineAfterSlotPrizeLine[k] = num7;
-					int num8 = res.readByte();
-					slotMachineAfterSlotPrizeFace[k] = num8;
-					int num9 = res.readByte();
-					slotMachineAfterSlotTotal[k] = num9;
+					slotMachineAfterSlotPrizeLine[k] = res.readByte();
+					slotMachineAfterSlotPrizeFace[k] = res.readByte();
+					slotMachineAfterSlotTotal[k] = res.readByte();
 				}
-				int num4 = res.readInt();
-				slotMachineAfterTotalChip = num4;
-				int num5 = res.readByte();
-				int num10 = res.readByte();
-				int num11 = res.readByte();
-				slotMachineWinnerBigger = num10;
-				slotMachineBrokeMoneyBottle = num11;
+				slotMachineAfterTotalChip = res.readInt();
+				res.readByte();
+				slotMachineWinnerBigger = res.readByte();
+				slotMachineBrokeMoneyBottle = res.readByte();
 				if (slotMachineWinnerBigger == 1)
 				{
-					slotMachineText[8].text = $"{num4:0,0}";
+					slotMachineText[8].text = $"{slotMachineAfterTotalChip:0,0}";
 				}
 				if (slotMachineBrokeMoneyBottle == 1)
 				{
-					slotMachineText[9].text = $"{num4:0,0}";
+					slotMachineText[9].text = $"{slotMachineAfterTotalChip:0,0}";
 				}
-				int num12 = res.readInt();
-				slotMachineTimesSpinFree = num12;
+				slotMachineTimesSpinFree = res.readInt();
 				StartCoroutine(slotMachineStartSpin());
 			});
 		}
@@ -2117,8 +2103,8 @@ public class SlotMachineControllV2 : MonoBehaviour
 		while (val < 1f)
 		{
 			val += Time.deltaTime * rate;
-			float num = Mathf.Lerp(source, dir, val);
-			slotMachineText[0].text = ((num > 0f) ? $"{num:0,0}" : "0");
+			float chip = Mathf.Lerp(source, dir, val);
+			slotMachineText[0].text = ((chip > 0f) ? $"{chip:0,0}" : "0");
 			yield return null;
 		}
 		slotMachineSpinBlock = false;
@@ -2132,8 +2118,8 @@ public class SlotMachineControllV2 : MonoBehaviour
 		while (val < 1f)
 		{
 			val += Time.deltaTime * rate;
-			float num = Mathf.Lerp(source, dir, val);
-			slotMachineText[0].text = ((num > 0f) ? $"{num:0,0}" : "0");
+			float chip = Mathf.Lerp(source, dir, val);
+			slotMachineText[0].text = ((chip > 0f) ? $"{chip:0,0}" : "0");
 			yield return null;
 		}
 		slotMachineUserChipBlance = dir;
@@ -2147,8 +2133,8 @@ public class SlotMachineControllV2 : MonoBehaviour
 		while (val < 1f)
 		{
 			val += Time.deltaTime * rate;
-			float num = Mathf.Lerp(0f, dir, val);
-			slotMachineText[4].text = $"{num:0,0}";
+			float winChip = Mathf.Lerp(0f, dir, val);
+			slotMachineText[4].text = $"{winChip:0,0}";
 			slotMachineText[4].rectTransform.localScale = Vector3.Lerp(new Vector3(5f, 5f, 5f), Vector3.one, val);
 			yield return null;
 		}
@@ -2217,18 +2203,18 @@ public class SlotMachineControllV2 : MonoBehaviour
 				slotMachineNewUserSpin[0].SetActive(value: true);
 				slotMachineNewUserSpin[1].SetActive(value: true);
 			}
-			int num = 0;
+			int lineCount = 0;
 			for (int i = 0; i < slotMachineLineBetPopUp.Length; i++)
 			{
 				if (slotMachineLineBetPopUp[i].activeSelf)
 				{
-					num++;
+					lineCount++;
 				}
 			}
-			slotMachineTotalLineBet = num;
-			slotMachineLineBet = new int[num];
-			slotMachineText[3].text = num.ToString();
-			App.trace("Tong dong chon: " + num);
+			slotMachineTotalLineBet = lineCount;
+			slotMachineLineBet = new int[lineCount];
+			slotMachineText[3].text = lineCount.ToString();
+			App.trace("Tong dong chon: " + lineCount);
 			slotMachineBlackPanel.SetActive(value: false);
 			DOTween.To(() => rtf.anchoredPosition, delegate(Vector2 x)
 			{
@@ -2543,35 +2529,30 @@ public class SlotMachineControllV2 : MonoBehaviour
 				rtf.anchoredPosition = x;
 			}, Vector2.zero, 0.35f).OnComplete(delegate
 			{
-				OutBounMessage out_msg2 = new OutBounMessage("SLOT_MACHINE.GET_HISTORY");
-				out_msg2.addHead();
-				App.ws.send(out_msg2.getReq(), delegate(InBoundMessage res)
+				OutBounMessage req_history = new OutBounMessage("SLOT_MACHINE.GET_HISTORY");
+				req_history.addHead();
+				App.ws.send(req_history.getReq(), delegate(InBoundMessage res)
 				{
-					int num = res.readByte();
-					for (int j = 0; j < num; j++)
+					int count = res.readByte();
+					for (int j = 0; j < count; j++)
 					{
 						if (j % 2 == 0)
 						{
-							GameObject gameObject = UnityEngine.Object.Instantiate(slotMachineHistoryElement, slotMachineHistoryElement.transform.parent, worldPositionStays: false);
-							elementSlotMachineTextHistory = gameObject.GetComponentsInChildren<Text>();
-							gameObject.SetActive(value: true);
+							GameObject historyRow = UnityEngine.Object.Instantiate(slotMachineHistoryElement, slotMachineHistoryElement.transform.parent, worldPositionStays: false);
+							elementSlotMachineTextHistory = historyRow.GetComponentsInChildren<Text>();
+							historyRow.SetActive(value: true);
 						}
 						else
 						{
-							GameObject gameObject2 = UnityEngine.Object.Instantiate(slotMachineHistoryElementColor, slotMachineHistoryElement.transform.parent, worldPositionStays: false);
-							elementSlotMachineTextHistory = gameObject2.GetComponentsInChildren<Text>();
-							gameObject2.SetActive(value: true);
+							GameObject historyRow = UnityEngine.Object.Instantiate(slotMachineHistoryElementColor, slotMachineHistoryElement.transform.parent, worldPositionStays: false);
+							elementSlotMachineTextHistory = historyRow.GetComponentsInChildren<Text>();
+							historyRow.SetActive(value: true);
 						}
-						int num2 = res.readInt();
-						elementSlotMachineTextHistory[0].text = num2.ToString();
-						string text = res.readString();
-						elementSlotMachineTextHistory[1].text = text;
-						string text2 = res.readString();
-						elementSlotMachineTextHistory[2].text = $"{text2:0,0}";
-						string text3 = res.readString();
-						elementSlotMachineTextHistory[3].text = $"{text3:0,0}";
-						string text4 = res.readString();
-						elementSlotMachineTextHistory[4].text = $"{text4:0,0}";
+						elementSlotMachineTextHistory[0].text = res.readInt().ToString();
+						elementSlotMachineTextHistory[1].text = res.readString();
+						elementSlotMachineTextHistory[2].text = res.readString();
+						elementSlotMachineTextHistory[3].text = res.readString();
+						elementSlotMachineTextHistory[4].text = res.readString();
 					}
 				});
 			});
@@ -2668,23 +2649,20 @@ public class SlotMachineControllV2 : MonoBehaviour
 			int index = i;
 			App.ws.send(req_info_detail.getReq(), delegate(InBoundMessage res)
 			{
-				int num = res.readInt();
-				slotMachineFreeSpin[index] = num;
-				int num2 = res.readInt();
-				slotMachineValueMoneyBottlePopUp[index] = num2;
-				slotMachineMoneyBottleValueBet[index].text = $"{num2:0,0}";
-				string text = res.readString();
-				slotMachineLastState[index] = text;
-				int num3 = res.readInt();
+				slotMachineFreeSpin[index] = res.readInt();
+				int moneyBottle = res.readInt();
+				slotMachineValueMoneyBottlePopUp[index] = moneyBottle;
+				slotMachineMoneyBottleValueBet[index].text = $"{moneyBottle:0,0}";
+				slotMachineLastState[index] = res.readString();
+				int freeSpinBet = res.readInt();
 				slotMachineValueBet[index].text = "MỨC: " + $"{slotMachineValueNumberBet[index]:0,0}";
-				if (num3 == 0)
+				if (freeSpinBet == 0)
 				{
 					slotMachineFreeSpin[index] = 0;
 				}
 			});
 			yield return new WaitForSeconds(0.1f);
-			int num4 = i + 1;
-			i = num4;
+			i++;
 		}
 	}
 
@@ -2856,18 +2834,18 @@ public class SlotMachineControllV2 : MonoBehaviour
 			{
 				UnityEngine.Object.DestroyImmediate(slotMachineGloryElement.transform.parent.GetChild(i).gameObject);
 			}
-			int num = res.readByte();
-			for (int i = 0; i < num; i++)
+			int count = res.readByte();
+			for (int i = 0; i < count; i++)
 			{
 				string text = res.readString();
-				GameObject gameObject = UnityEngine.Object.Instantiate(slotMachineGloryElement, slotMachineGloryElement.transform.parent, worldPositionStays: false);
-				gameObject.GetComponent<Text>().text = text;
+				GameObject gloryLine = UnityEngine.Object.Instantiate(slotMachineGloryElement, slotMachineGloryElement.transform.parent, worldPositionStays: false);
+				gloryLine.GetComponent<Text>().text = text;
 				if (i % 2 == 0)
 				{
-					gameObject.GetComponent<Text>().color = new Color32(238, 178, 48, byte.MaxValue);
+					gloryLine.GetComponent<Text>().color = new Color32(238, 178, 48, byte.MaxValue);
 				}
-				gameObject.GetComponent<LayoutElement>().minHeight = text.Length * 2 + 20;
-				gameObject.SetActive(value: true);
+				gloryLine.GetComponent<LayoutElement>().minHeight = text.Length * 2 + 20;
+				gloryLine.SetActive(value: true);
 			}
 		});
 	}
@@ -2898,85 +2876,82 @@ public class SlotMachineControllV2 : MonoBehaviour
 		req_chat.writeLong(2424L);
 		App.ws.send(req_chat.getReq(), delegate(InBoundMessage res)
 		{
-			int num = res.readByte();
-			slotMachineSenderIDChat = new int[num];
-			slotMachineSenderNameChat = new string[num];
-			slotMachineContentChat = new string[num];
-			for (int i = 0; i < num; i++)
+			int count = res.readByte();
+			slotMachineSenderIDChat = new int[count];
+			slotMachineSenderNameChat = new string[count];
+			slotMachineContentChat = new string[count];
+			for (int i = 0; i < count; i++)
 			{
-				int num2 = (int)res.readLong();
-				slotMachineSenderIDChat[i] = num2;
-				string text = res.readAscii();
-				slotMachineSenderNameChat[i] = text;
-				string text2 = res.readString();
-				slotMachineContentChat[i] = text2;
+				slotMachineSenderIDChat[i] = (int)res.readLong();
+				slotMachineSenderNameChat[i] = res.readAscii();
+				slotMachineContentChat[i] = res.readString();
 			}
-			if (num > 0)
+			if (count > 0)
 			{
 				slotMachineEndLoadIDChat = slotMachineSenderIDChat[0];
 				slotMachineEndLoadContentChat = slotMachineContentChat[0];
 			}
-			for (int num3 = slotMachineSenderIDChat.Length - 1; num3 >= 0; num3--)
+			for (int i = slotMachineSenderIDChat.Length - 1; i >= 0; i--)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(slotMachineChatElement, slotMachineChatElement.transform.parent, worldPositionStays: false);
-				if (CPlayer.id == slotMachineSenderIDChat[num3])
+				GameObject chatLine = UnityEngine.Object.Instantiate(slotMachineChatElement, slotMachineChatElement.transform.parent, worldPositionStays: false);
+				if (CPlayer.id == slotMachineSenderIDChat[i])
 				{
-					gameObject.GetComponent<Text>().color = new Color32(0, 191, byte.MaxValue, byte.MaxValue);
-					gameObject.GetComponent<Text>().text = slotMachineSenderNameChat[num3] + ": " + slotMachineContentChat[num3];
+					chatLine.GetComponent<Text>().color = new Color32(0, 191, byte.MaxValue, byte.MaxValue);
+					chatLine.GetComponent<Text>().text = slotMachineSenderNameChat[i] + ": " + slotMachineContentChat[i];
 				}
 				else
 				{
-					gameObject.GetComponent<Text>().text = "<color=yellow>" + slotMachineSenderNameChat[num3] + "</color>: " + slotMachineContentChat[num3];
+					chatLine.GetComponent<Text>().text = "<color=yellow>" + slotMachineSenderNameChat[i] + "</color>: " + slotMachineContentChat[i];
 				}
-				if (slotMachineSenderNameChat[num3].Length + slotMachineContentChat[num3].Length <= 25)
+				if (slotMachineSenderNameChat[i].Length + slotMachineContentChat[i].Length <= 25)
 				{
-					gameObject.GetComponent<LayoutElement>().minHeight = 40f;
+					chatLine.GetComponent<LayoutElement>().minHeight = 40f;
 				}
-				else if (slotMachineSenderNameChat[num3].Length + slotMachineContentChat[num3].Length <= 50)
+				else if (slotMachineSenderNameChat[i].Length + slotMachineContentChat[i].Length <= 50)
 				{
-					gameObject.GetComponent<LayoutElement>().minHeight = 80f;
+					chatLine.GetComponent<LayoutElement>().minHeight = 80f;
 				}
-				else if (slotMachineSenderNameChat[num3].Length + slotMachineContentChat[num3].Length <= 100)
+				else if (slotMachineSenderNameChat[i].Length + slotMachineContentChat[i].Length <= 100)
 				{
-					gameObject.GetComponent<LayoutElement>().minHeight = 120f;
+					chatLine.GetComponent<LayoutElement>().minHeight = 120f;
 				}
-				else if (slotMachineSenderNameChat[num3].Length + slotMachineContentChat[num3].Length <= 125)
+				else if (slotMachineSenderNameChat[i].Length + slotMachineContentChat[i].Length <= 125)
 				{
-					gameObject.GetComponent<LayoutElement>().minHeight = 160f;
+					chatLine.GetComponent<LayoutElement>().minHeight = 160f;
 				}
-				else if (slotMachineSenderNameChat[num3].Length + slotMachineContentChat[num3].Length <= 150)
+				else if (slotMachineSenderNameChat[i].Length + slotMachineContentChat[i].Length <= 150)
 				{
-					gameObject.GetComponent<LayoutElement>().minHeight = 200f;
+					chatLine.GetComponent<LayoutElement>().minHeight = 200f;
 				}
-				else if (slotMachineSenderNameChat[num3].Length + slotMachineContentChat[num3].Length <= 175)
+				else if (slotMachineSenderNameChat[i].Length + slotMachineContentChat[i].Length <= 175)
 				{
-					gameObject.GetComponent<LayoutElement>().minHeight = 240f;
+					chatLine.GetComponent<LayoutElement>().minHeight = 240f;
 				}
-				else if (slotMachineSenderNameChat[num3].Length + slotMachineContentChat[num3].Length <= 200)
+				else if (slotMachineSenderNameChat[i].Length + slotMachineContentChat[i].Length <= 200)
 				{
-					gameObject.GetComponent<LayoutElement>().minHeight = 280f;
+					chatLine.GetComponent<LayoutElement>().minHeight = 280f;
 				}
-				else if (slotMachineSenderNameChat[num3].Length + slotMachineContentChat[num3].Length <= 225)
+				else if (slotMachineSenderNameChat[i].Length + slotMachineContentChat[i].Length <= 225)
 				{
-					gameObject.GetComponent<LayoutElement>().minHeight = 320f;
+					chatLine.GetComponent<LayoutElement>().minHeight = 320f;
 				}
-				else if (slotMachineSenderNameChat[num3].Length + slotMachineContentChat[num3].Length <= 250)
+				else if (slotMachineSenderNameChat[i].Length + slotMachineContentChat[i].Length <= 250)
 				{
-					gameObject.GetComponent<LayoutElement>().minHeight = 360f;
+					chatLine.GetComponent<LayoutElement>().minHeight = 360f;
 				}
-				else if (slotMachineSenderNameChat[num3].Length + slotMachineContentChat[num3].Length <= 275)
+				else if (slotMachineSenderNameChat[i].Length + slotMachineContentChat[i].Length <= 275)
 				{
-					gameObject.GetComponent<LayoutElement>().minHeight = 400f;
+					chatLine.GetComponent<LayoutElement>().minHeight = 400f;
 				}
-				else if (slotMachineSenderNameChat[num3].Length + slotMachineContentChat[num3].Length <= 300)
+				else if (slotMachineSenderNameChat[i].Length + slotMachineContentChat[i].Length <= 300)
 				{
-					gameObject.GetComponent<LayoutElement>().minHeight = 440f;
+					chatLine.GetComponent<LayoutElement>().minHeight = 440f;
 				}
-				if (slotMachineContentChat[num3].Contains("http"))
+				if (slotMachineContentChat[i].Contains("http"))
 				{
-					gameObject.GetComponent<LayoutElement>().minHeight += 40f;
+					chatLine.GetComponent<LayoutElement>().minHeight += 40f;
 				}
-				gameObject.SetActive(value: true);
+				chatLine.SetActive(value: true);
 			}
 		});
 		yield return new WaitForSeconds(0.1f);
@@ -3024,14 +2999,14 @@ public class SlotMachineControllV2 : MonoBehaviour
 			req_chat.writeLong(2424L);
 			App.ws.send(req_chat.getReq(), delegate(InBoundMessage res)
 			{
-				int num = res.readByte();
+				int count = res.readByte();
 				slotMachineLoadMoreChat = 0;
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < count; i++)
 				{
-					int num2 = (int)res.readLong();
-					string text = res.readAscii();
-					string text2 = res.readString();
-					if (slotMachineEndLoadIDChat == num2 && slotMachineEndLoadContentChat == text2)
+					int senderId = (int)res.readLong();
+					res.readAscii();
+					string content = res.readString();
+					if (slotMachineEndLoadIDChat == senderId && slotMachineEndLoadContentChat == content)
 					{
 						slotMachineLoadMoreChat = i;
 						break;
