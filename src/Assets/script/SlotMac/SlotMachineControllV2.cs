@@ -589,39 +589,39 @@ public class SlotMachineControllV2 : MonoBehaviour
 	{
 		if (left)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject.SetActive(value: true);
-			slotMachineDrawLine(gameObject, slotMachinePointLine[line].transform.position, slotMachineContentPanel[0].transform.GetChild(point1).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject2.SetActive(value: true);
-			slotMachineDrawLine(gameObject2, slotMachineContentPanel[0].transform.GetChild(point1).gameObject.transform.position, slotMachineContentPanel[1].transform.GetChild(point2).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject3.SetActive(value: true);
-			slotMachineDrawLine(gameObject3, slotMachineContentPanel[1].transform.GetChild(point2).gameObject.transform.position, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject4.SetActive(value: true);
-			slotMachineDrawLine(gameObject4, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, slotMachineContentPanel[3].transform.GetChild(point4).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject5 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject5.SetActive(value: true);
-			slotMachineDrawLine(gameObject5, slotMachineContentPanel[3].transform.GetChild(point4).gameObject.transform.position, slotMachineContentPanel[4].transform.GetChild(point5).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment1 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			segment1.SetActive(value: true);
+			slotMachineDrawLine(segment1, slotMachinePointLine[line].transform.position, slotMachineContentPanel[0].transform.GetChild(point1).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment2 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			segment2.SetActive(value: true);
+			slotMachineDrawLine(segment2, slotMachineContentPanel[0].transform.GetChild(point1).gameObject.transform.position, slotMachineContentPanel[1].transform.GetChild(point2).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment3 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			segment3.SetActive(value: true);
+			slotMachineDrawLine(segment3, slotMachineContentPanel[1].transform.GetChild(point2).gameObject.transform.position, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment4 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			segment4.SetActive(value: true);
+			slotMachineDrawLine(segment4, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, slotMachineContentPanel[3].transform.GetChild(point4).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment5 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			segment5.SetActive(value: true);
+			slotMachineDrawLine(segment5, slotMachineContentPanel[3].transform.GetChild(point4).gameObject.transform.position, slotMachineContentPanel[4].transform.GetChild(point5).gameObject.transform.position, _mirrorZ: true);
 		}
 		else
 		{
-			GameObject gameObject6 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject6.SetActive(value: true);
-			slotMachineDrawLine(gameObject6, slotMachinePointLine[line].transform.position, slotMachineContentPanel[4].transform.GetChild(point1).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject7 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject7.SetActive(value: true);
-			slotMachineDrawLine(gameObject7, slotMachineContentPanel[4].transform.GetChild(point1).gameObject.transform.position, slotMachineContentPanel[3].transform.GetChild(point2).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject8 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject8.SetActive(value: true);
-			slotMachineDrawLine(gameObject8, slotMachineContentPanel[3].transform.GetChild(point2).gameObject.transform.position, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject9 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject9.SetActive(value: true);
-			slotMachineDrawLine(gameObject9, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, slotMachineContentPanel[1].transform.GetChild(point4).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject10 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject10.SetActive(value: true);
-			slotMachineDrawLine(gameObject10, slotMachineContentPanel[1].transform.GetChild(point4).gameObject.transform.position, slotMachineContentPanel[0].transform.GetChild(point5).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment1 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			segment1.SetActive(value: true);
+			slotMachineDrawLine(segment1, slotMachinePointLine[line].transform.position, slotMachineContentPanel[4].transform.GetChild(point1).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment2 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			segment2.SetActive(value: true);
+			slotMachineDrawLine(segment2, slotMachineContentPanel[4].transform.GetChild(point1).gameObject.transform.position, slotMachineContentPanel[3].transform.GetChild(point2).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment3 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			segment3.SetActive(value: true);
+			slotMachineDrawLine(segment3, slotMachineContentPanel[3].transform.GetChild(point2).gameObject.transform.position, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment4 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			segment4.SetActive(value: true);
+			slotMachineDrawLine(segment4, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, slotMachineContentPanel[1].transform.GetChild(point4).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment5 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			segment5.SetActive(value: true);
+			slotMachineDrawLine(segment5, slotMachineContentPanel[1].transform.GetChild(point4).gameObject.transform.position, slotMachineContentPanel[0].transform.GetChild(point5).gameObject.transform.position, _mirrorZ: true);
 		}
 	}
 
@@ -629,55 +629,55 @@ public class SlotMachineControllV2 : MonoBehaviour
 	{
 		if (left)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject.transform.position = slotMachinePointLine[pointstart].transform.position;
-			gameObject.SetActive(value: true);
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject2.transform.position = slotMachineContentPanel[0].transform.GetChild(point1).gameObject.transform.position;
-			gameObject2.SetActive(value: true);
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject3.transform.position = slotMachineContentPanel[1].transform.GetChild(point2).gameObject.transform.position;
-			gameObject3.SetActive(value: true);
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject4.transform.position = slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position;
-			gameObject4.SetActive(value: true);
-			GameObject gameObject5 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject5.transform.position = slotMachineContentPanel[3].transform.GetChild(point4).gameObject.transform.position;
-			gameObject5.SetActive(value: true);
-			GameObject gameObject6 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject6.transform.position = slotMachineContentPanel[4].transform.GetChild(point5).gameObject.transform.position;
-			gameObject6.SetActive(value: true);
+			GameObject circleStart = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			circleStart.transform.position = slotMachinePointLine[pointstart].transform.position;
+			circleStart.SetActive(value: true);
+			GameObject circle1 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			circle1.transform.position = slotMachineContentPanel[0].transform.GetChild(point1).gameObject.transform.position;
+			circle1.SetActive(value: true);
+			GameObject circle2 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			circle2.transform.position = slotMachineContentPanel[1].transform.GetChild(point2).gameObject.transform.position;
+			circle2.SetActive(value: true);
+			GameObject circle3 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			circle3.transform.position = slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position;
+			circle3.SetActive(value: true);
+			GameObject circle4 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			circle4.transform.position = slotMachineContentPanel[3].transform.GetChild(point4).gameObject.transform.position;
+			circle4.SetActive(value: true);
+			GameObject circle5 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			circle5.transform.position = slotMachineContentPanel[4].transform.GetChild(point5).gameObject.transform.position;
+			circle5.SetActive(value: true);
 		}
 		else
 		{
-			GameObject gameObject7 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject7.transform.position = slotMachinePointLine[pointstart].transform.position;
-			gameObject7.SetActive(value: true);
-			GameObject gameObject8 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject8.transform.position = slotMachineContentPanel[4].transform.GetChild(point1).gameObject.transform.position;
-			gameObject8.SetActive(value: true);
-			GameObject gameObject9 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject9.transform.position = slotMachineContentPanel[3].transform.GetChild(point2).gameObject.transform.position;
-			gameObject9.SetActive(value: true);
-			GameObject gameObject10 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject10.transform.position = slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position;
-			gameObject10.SetActive(value: true);
-			GameObject gameObject11 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject11.transform.position = slotMachineContentPanel[1].transform.GetChild(point4).gameObject.transform.position;
-			gameObject11.SetActive(value: true);
-			GameObject gameObject12 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
-			gameObject12.transform.position = slotMachineContentPanel[0].transform.GetChild(point5).gameObject.transform.position;
-			gameObject12.SetActive(value: true);
+			GameObject circleStart = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			circleStart.transform.position = slotMachinePointLine[pointstart].transform.position;
+			circleStart.SetActive(value: true);
+			GameObject circle1 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			circle1.transform.position = slotMachineContentPanel[4].transform.GetChild(point1).gameObject.transform.position;
+			circle1.SetActive(value: true);
+			GameObject circle2 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			circle2.transform.position = slotMachineContentPanel[3].transform.GetChild(point2).gameObject.transform.position;
+			circle2.SetActive(value: true);
+			GameObject circle3 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			circle3.transform.position = slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position;
+			circle3.SetActive(value: true);
+			GameObject circle4 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			circle4.transform.position = slotMachineContentPanel[1].transform.GetChild(point4).gameObject.transform.position;
+			circle4.SetActive(value: true);
+			GameObject circle5 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLine[line].transform, worldPositionStays: false);
+			circle5.transform.position = slotMachineContentPanel[0].transform.GetChild(point5).gameObject.transform.position;
+			circle5.SetActive(value: true);
 		}
 	}
 
 	public void slotMachineDrawLine(GameObject _sprite, Vector3 _initialPosition, Vector3 _finalPosition, bool _mirrorZ)
 	{
-		Vector3 b = (_initialPosition + _finalPosition) / 2f;
-		_sprite.transform.position = b;
-		Vector3 vector = _finalPosition - _initialPosition;
-		vector = Vector3.Normalize(vector);
-		_sprite.transform.right = vector;
+		Vector3 middle = (_initialPosition + _finalPosition) / 2f;
+		_sprite.transform.position = middle;
+		Vector3 direction = _finalPosition - _initialPosition;
+		direction = Vector3.Normalize(direction);
+		_sprite.transform.right = direction;
 		if (_mirrorZ)
 		{
 			_sprite.transform.right *= -1f;
@@ -822,39 +822,39 @@ public class SlotMachineControllV2 : MonoBehaviour
 	{
 		if (left)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject.SetActive(value: true);
-			slotMachineDrawLine(gameObject, slotMachinePointLine[line].transform.position, slotMachineContentPanel[0].transform.GetChild(point1).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject2.SetActive(value: true);
-			slotMachineDrawLine(gameObject2, slotMachineContentPanel[0].transform.GetChild(point1).gameObject.transform.position, slotMachineContentPanel[1].transform.GetChild(point2).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject3.SetActive(value: true);
-			slotMachineDrawLine(gameObject3, slotMachineContentPanel[1].transform.GetChild(point2).gameObject.transform.position, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject4.SetActive(value: true);
-			slotMachineDrawLine(gameObject4, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, slotMachineContentPanel[3].transform.GetChild(point4).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject5 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject5.SetActive(value: true);
-			slotMachineDrawLine(gameObject5, slotMachineContentPanel[3].transform.GetChild(point4).gameObject.transform.position, slotMachineContentPanel[4].transform.GetChild(point5).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment1 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			segment1.SetActive(value: true);
+			slotMachineDrawLine(segment1, slotMachinePointLine[line].transform.position, slotMachineContentPanel[0].transform.GetChild(point1).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment2 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			segment2.SetActive(value: true);
+			slotMachineDrawLine(segment2, slotMachineContentPanel[0].transform.GetChild(point1).gameObject.transform.position, slotMachineContentPanel[1].transform.GetChild(point2).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment3 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			segment3.SetActive(value: true);
+			slotMachineDrawLine(segment3, slotMachineContentPanel[1].transform.GetChild(point2).gameObject.transform.position, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment4 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			segment4.SetActive(value: true);
+			slotMachineDrawLine(segment4, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, slotMachineContentPanel[3].transform.GetChild(point4).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment5 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			segment5.SetActive(value: true);
+			slotMachineDrawLine(segment5, slotMachineContentPanel[3].transform.GetChild(point4).gameObject.transform.position, slotMachineContentPanel[4].transform.GetChild(point5).gameObject.transform.position, _mirrorZ: true);
 		}
 		else
 		{
-			GameObject gameObject6 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject6.SetActive(value: true);
-			slotMachineDrawLine(gameObject6, slotMachinePointLine[line].transform.position, slotMachineContentPanel[4].transform.GetChild(point1).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject7 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject7.SetActive(value: true);
-			slotMachineDrawLine(gameObject7, slotMachineContentPanel[4].transform.GetChild(point1).gameObject.transform.position, slotMachineContentPanel[3].transform.GetChild(point2).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject8 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject8.SetActive(value: true);
-			slotMachineDrawLine(gameObject8, slotMachineContentPanel[3].transform.GetChild(point2).gameObject.transform.position, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject9 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject9.SetActive(value: true);
-			slotMachineDrawLine(gameObject9, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, slotMachineContentPanel[1].transform.GetChild(point4).gameObject.transform.position, _mirrorZ: true);
-			GameObject gameObject10 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject10.SetActive(value: true);
-			slotMachineDrawLine(gameObject10, slotMachineContentPanel[1].transform.GetChild(point4).gameObject.transform.position, slotMachineContentPanel[0].transform.GetChild(point5).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment1 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			segment1.SetActive(value: true);
+			slotMachineDrawLine(segment1, slotMachinePointLine[line].transform.position, slotMachineContentPanel[4].transform.GetChild(point1).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment2 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			segment2.SetActive(value: true);
+			slotMachineDrawLine(segment2, slotMachineContentPanel[4].transform.GetChild(point1).gameObject.transform.position, slotMachineContentPanel[3].transform.GetChild(point2).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment3 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			segment3.SetActive(value: true);
+			slotMachineDrawLine(segment3, slotMachineContentPanel[3].transform.GetChild(point2).gameObject.transform.position, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment4 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			segment4.SetActive(value: true);
+			slotMachineDrawLine(segment4, slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position, slotMachineContentPanel[1].transform.GetChild(point4).gameObject.transform.position, _mirrorZ: true);
+			GameObject segment5 = UnityEngine.Object.Instantiate(slotMachinePointLineElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			segment5.SetActive(value: true);
+			slotMachineDrawLine(segment5, slotMachineContentPanel[1].transform.GetChild(point4).gameObject.transform.position, slotMachineContentPanel[0].transform.GetChild(point5).gameObject.transform.position, _mirrorZ: true);
 		}
 	}
 
@@ -862,45 +862,45 @@ public class SlotMachineControllV2 : MonoBehaviour
 	{
 		if (left)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject.transform.position = slotMachinePointLine[pointstart].transform.position;
-			gameObject.SetActive(value: true);
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject2.transform.position = slotMachineContentPanel[0].transform.GetChild(point1).gameObject.transform.position;
-			gameObject2.SetActive(value: true);
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject3.transform.position = slotMachineContentPanel[1].transform.GetChild(point2).gameObject.transform.position;
-			gameObject3.SetActive(value: true);
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject4.transform.position = slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position;
-			gameObject4.SetActive(value: true);
-			GameObject gameObject5 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject5.transform.position = slotMachineContentPanel[3].transform.GetChild(point4).gameObject.transform.position;
-			gameObject5.SetActive(value: true);
-			GameObject gameObject6 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject6.transform.position = slotMachineContentPanel[4].transform.GetChild(point5).gameObject.transform.position;
-			gameObject6.SetActive(value: true);
+			GameObject circleStart = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			circleStart.transform.position = slotMachinePointLine[pointstart].transform.position;
+			circleStart.SetActive(value: true);
+			GameObject circle1 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			circle1.transform.position = slotMachineContentPanel[0].transform.GetChild(point1).gameObject.transform.position;
+			circle1.SetActive(value: true);
+			GameObject circle2 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			circle2.transform.position = slotMachineContentPanel[1].transform.GetChild(point2).gameObject.transform.position;
+			circle2.SetActive(value: true);
+			GameObject circle3 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			circle3.transform.position = slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position;
+			circle3.SetActive(value: true);
+			GameObject circle4 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			circle4.transform.position = slotMachineContentPanel[3].transform.GetChild(point4).gameObject.transform.position;
+			circle4.SetActive(value: true);
+			GameObject circle5 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			circle5.transform.position = slotMachineContentPanel[4].transform.GetChild(point5).gameObject.transform.position;
+			circle5.SetActive(value: true);
 		}
 		else
 		{
-			GameObject gameObject7 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject7.transform.position = slotMachinePointLine[pointstart].transform.position;
-			gameObject7.SetActive(value: true);
-			GameObject gameObject8 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject8.transform.position = slotMachineContentPanel[4].transform.GetChild(point1).gameObject.transform.position;
-			gameObject8.SetActive(value: true);
-			GameObject gameObject9 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject9.transform.position = slotMachineContentPanel[3].transform.GetChild(point2).gameObject.transform.position;
-			gameObject9.SetActive(value: true);
-			GameObject gameObject10 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject10.transform.position = slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position;
-			gameObject10.SetActive(value: true);
-			GameObject gameObject11 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject11.transform.position = slotMachineContentPanel[1].transform.GetChild(point4).gameObject.transform.position;
-			gameObject11.SetActive(value: true);
-			GameObject gameObject12 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
-			gameObject12.transform.position = slotMachineContentPanel[0].transform.GetChild(point5).gameObject.transform.position;
-			gameObject12.SetActive(value: true);
+			GameObject circleStart = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			circleStart.transform.position = slotMachinePointLine[pointstart].transform.position;
+			circleStart.SetActive(value: true);
+			GameObject circle1 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			circle1.transform.position = slotMachineContentPanel[4].transform.GetChild(point1).gameObject.transform.position;
+			circle1.SetActive(value: true);
+			GameObject circle2 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			circle2.transform.position = slotMachineContentPanel[3].transform.GetChild(point2).gameObject.transform.position;
+			circle2.SetActive(value: true);
+			GameObject circle3 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			circle3.transform.position = slotMachineContentPanel[2].transform.GetChild(point3).gameObject.transform.position;
+			circle3.SetActive(value: true);
+			GameObject circle4 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			circle4.transform.position = slotMachineContentPanel[1].transform.GetChild(point4).gameObject.transform.position;
+			circle4.SetActive(value: true);
+			GameObject circle5 = UnityEngine.Object.Instantiate(slotMachinePointCircleElement, slotMachinePointLineWinner[line].transform, worldPositionStays: false);
+			circle5.transform.position = slotMachineContentPanel[0].transform.GetChild(point5).gameObject.transform.position;
+			circle5.SetActive(value: true);
 		}
 	}
 
