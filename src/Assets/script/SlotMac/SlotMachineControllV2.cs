@@ -354,7 +354,7 @@ public class SlotMachineControllV2 : MonoBehaviour
 			if (slotMachineTimesSpinFree > 0)
 			{
 				PlayerPrefs.SetInt("NewPlayerSlotMachine", 1);
-				lastLineFreeSpin = Enumerable.ToArray(Enumerable.Select(lastState.Split('-'), (Func<string, int>)Convert.ToInt32));
+				lastLineFreeSpin = lastState.Split('-').Select(s => Convert.ToInt32(s)).ToArray();
 				App.trace("Slot Machine-Array Last State :" + lastLineFreeSpin.Length);
 				slotMachineText[4].text = 0.ToString();
 				slotMachineBgObjectImage[9].GetComponent<Animator>().enabled = true;
@@ -466,7 +466,7 @@ public class SlotMachineControllV2 : MonoBehaviour
 			if (slotMachineTimesSpinFree > 0)
 			{
 				PlayerPrefs.SetInt("NewPlayerSlotMachine", 1);
-				lastLineFreeSpin = Enumerable.ToArray(Enumerable.Select(lastState.Split('-'), (Func<string, int>)Convert.ToInt32));
+				lastLineFreeSpin = lastState.Split('-').Select(s => Convert.ToInt32(s)).ToArray();
 				App.trace("Slot Machine-Array Last State :" + lastLineFreeSpin.Length);
 				slotMachineText[4].text = 0.ToString();
 				slotMachineBgObjectImage[9].GetComponent<Animator>().enabled = true;
@@ -1301,7 +1301,7 @@ public class SlotMachineControllV2 : MonoBehaviour
 			slotMachinePopupFail.SetActive(value: false);
 			slotMachineStopAllEffect();
 			slotMachineSpinBlock = true;
-			if (slotMachineUserChipBlance < (float)(slotMachineMoneyBet * slotMachineTotalLineBet) && slotMachinePlayReal == 0 && slotMachineTimesSpinFree == 0)
+			if (slotMachineUserChipBlance < slotMachineMoneyBet * slotMachineTotalLineBet && slotMachinePlayReal == 0 && slotMachineTimesSpinFree == 0)
 			{
 				slotMachineSpinBlock = false;
 				for (int i = 0; i < slotMachinePointLine.Length; i++)
@@ -1368,9 +1368,9 @@ public class SlotMachineControllV2 : MonoBehaviour
 				if (faceCount > 0)
 				{
 					slotMachineAceptSpin = true;
-					if (slotMachineTimesSpinFree == 0 && slotMachinePlayReal == 0 && slotMachineUserChipBlance >= (float)(slotMachineMoneyBet * slotMachineTotalLineBet))
+					if (slotMachineTimesSpinFree == 0 && slotMachinePlayReal == 0 && slotMachineUserChipBlance >= slotMachineMoneyBet * slotMachineTotalLineBet)
 					{
-						float dir = slotMachineUserChipBlance - (float)(slotMachineMoneyBet * slotMachineTotalLineBet);
+						float dir = slotMachineUserChipBlance - slotMachineMoneyBet * slotMachineTotalLineBet;
 						StartCoroutine(slotMachineExchangeChipTextAfterSpin(slotMachineUserChipBlance, dir, 0.5f));
 					}
 				}
@@ -2688,7 +2688,7 @@ public class SlotMachineControllV2 : MonoBehaviour
 			slotMachineTimesSpinFree = slotMachineFreeSpin[0];
 			if (slotMachineTimesSpinFree > 0)
 			{
-				lastLineFreeSpin = Enumerable.ToArray(Enumerable.Select(slotMachineLastState[0].Split('-'), (Func<string, int>)Convert.ToInt32));
+				lastLineFreeSpin = slotMachineLastState[0].Split('-').Select(s => Convert.ToInt32(s)).ToArray();
 				slotMachineBgObjectImage[9].GetComponent<Animator>().enabled = true;
 				slotMachineBgObjectImage[9].GetComponent<Animator>().SetBool("Free100", value: true);
 				slotMachineText[4].text = 0.ToString();
@@ -2723,7 +2723,7 @@ public class SlotMachineControllV2 : MonoBehaviour
 			slotMachineTimesSpinFree = slotMachineFreeSpin[1];
 			if (slotMachineTimesSpinFree > 0)
 			{
-				lastLineFreeSpin = Enumerable.ToArray(Enumerable.Select(slotMachineLastState[1].Split('-'), (Func<string, int>)Convert.ToInt32));
+				lastLineFreeSpin = slotMachineLastState[1].Split('-').Select(s => Convert.ToInt32(s)).ToArray();
 				slotMachineBgObjectImage[9].GetComponent<Animator>().enabled = true;
 				slotMachineBgObjectImage[9].GetComponent<Animator>().SetBool("Free100", value: false);
 				slotMachineText[4].text = 0.ToString();
@@ -2758,7 +2758,7 @@ public class SlotMachineControllV2 : MonoBehaviour
 			slotMachineTimesSpinFree = slotMachineFreeSpin[2];
 			if (slotMachineTimesSpinFree > 0)
 			{
-				lastLineFreeSpin = Enumerable.ToArray(Enumerable.Select(slotMachineLastState[2].Split('-'), (Func<string, int>)Convert.ToInt32));
+				lastLineFreeSpin = slotMachineLastState[2].Split('-').Select(s => Convert.ToInt32(s)).ToArray();
 				slotMachineBgObjectImage[9].GetComponent<Animator>().enabled = true;
 				slotMachineBgObjectImage[9].GetComponent<Animator>().SetBool("Free100", value: true);
 				slotMachineText[4].text = 0.ToString();
@@ -2960,7 +2960,7 @@ public class SlotMachineControllV2 : MonoBehaviour
 			yield return null;
 		}
 		RectTransform rtf = slotMachineChatElement.transform.parent.GetComponent<RectTransform>();
-		rtf.anchoredPosition = new Vector2(rtf.anchoredPosition.x, rtf.anchoredPosition.y + (float)(slotMachineSenderIDChat.Length * 1000));
+		rtf.anchoredPosition = new Vector2(rtf.anchoredPosition.x, rtf.anchoredPosition.y + slotMachineSenderIDChat.Length * 1000);
 		yield return null;
 		StartCoroutine(slotMachineGetMoreChat());
 	}

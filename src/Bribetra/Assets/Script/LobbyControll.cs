@@ -694,8 +694,8 @@ public class LobbyControll : MonoBehaviour
 
             double page = Math.Ceiling(start / 10.0);
 
-            prePage = (short)res.readShort();
-            nextPage = (short)res.readShort();
+            prePage = res.readShort();
+            nextPage = res.readShort();
             startPage = start;
 
             if (page == 0)
